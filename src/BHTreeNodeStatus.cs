@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public enum BHTreeNodeStatus
+{
+	UnStart,
+	Start,
+	Running,
+	End,
+	Dispose,
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum BHTreeSelectorType
+{
+	None,
+	Idle,
+	Move,
+	Death,
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class BackpackItemDate  {
+
+    public ulong id;
+    public int typeid;
+    public string name;
+    public string iconspriteName;
+
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class EffectDataHolder : ScriptableObject {
+	public List<GameObject> content;
+}

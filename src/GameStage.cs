@@ -1,0 +1,23 @@
+using UnityEngine;
+
+
+public class GameStage
+{
+    public GameStage()
+    {
+    }
+
+    public virtual void Begin()
+    {
+
+    }
+
+    public virtual void Update()
+    {
+
+    }
+
+    public virtual void End()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class IDisplayOjbect 
+{
+    GameObject DisplayObject{ get; set;}
+}

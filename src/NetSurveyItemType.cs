@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum NetSurveyItemType
+{
+    None,
+    Http,
+    Tcp,
+    Udp
+}

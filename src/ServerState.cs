@@ -1,0 +1,11 @@
+public enum ServerState
+{
+    None,
+    LoginConnecting,
+    LoginConnected,
+    LoginDisconnect,
+
+    SubConnecting,
+    SubConnected,
+    SubDisConnect
+}

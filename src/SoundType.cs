@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public enum SoundType
+{
+    None,
+
+    Bk,
+
+    Death,
+
+    Explode,
+
+    Put
+}

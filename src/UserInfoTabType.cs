@@ -1,0 +1,5 @@
+public enum UserInfoTabType
+{
+    PersonalData,
+    MathRecord
+}
