@@ -2,15 +2,6 @@ using UnityEngine;
 using System;
 
 /// <summary>
-/// 弹出警告类型
-/// </summary>
-public enum AlertType
-{
-    onlyOk = 0,
-    okAndCancel
-} 
-
-/// <summary>
 /// 提示警告框， 可以注册回掉函数
 /// </summary>
 public class AlertPanel : System.IDisposable
@@ -53,7 +44,7 @@ public class AlertPanel : System.IDisposable
         _onCancelFunc = onCancelFunc;
         _alertType = alertType;
 
-        if (_alertType == AlertType.onlyOk)
+        if (_alertType == AlertType.OnlyOk)
         {
             _okAndCancelDisplayObject.SetActive(false);
             _onlyOkDisplayObject.SetActive(true);

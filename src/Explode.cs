@@ -72,7 +72,7 @@ public class Explode : UnitBase
         {
             int orgCellX = 0;
             int orgCellZ = 0;
-            Singleton<SceneInterface>.Instance.GetCell(pos, out orgCellX, out orgCellZ);
+            Singleton<SceneInterface>.Instance.GetCell(pos, ref orgCellX, ref orgCellZ);
             Npc afficeNpc = Singleton<SceneInterface>.Instance.GetNpc(orgCellX, orgCellZ);
             if (afficeNpc != null)
             {

@@ -200,7 +200,7 @@ public class Fighter : UnitBase
     {
         if (Transform != null)
         {
-            Singleton<SceneInterface>.Instance.GetCell(Position, out m_cellX, out m_cellZ);
+            Singleton<SceneInterface>.Instance.GetCell(Position, ref m_cellX, ref m_cellZ);
         }
     }
 

@@ -1,14 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public enum SoundType
-{
-    Bk,
-    Explode,
-    Death,
-    Put
-}
-
 public class SoundData
 {
     public Dictionary<SoundType, List<string>> resDic;

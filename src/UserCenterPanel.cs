@@ -27,7 +27,7 @@ public class UserCenterPanel : Pop_UserInfoPanel
 
     void OnTabChange(BaseEvent e)
     {
-        if (_tab.m_curTabType == LabelTabContolType.Label_Tab_Personal)
+        if (_tab.m_curTabType == UserInfoTabType.PersonalData)
         {
             _userMathView.CloseUI();
             _userDataView.ShowUI(null);

@@ -32,7 +32,7 @@ public class UserDataView : Pop_UserInfoPanel
 
 	public override void CloseUI()
 	{
-        EventDispatcher.Instance.AddEventListener(UserDateEvent.USER_DETAIL_INFO_CHANGE, OnUserDetailInfoChange);
+        EventDispatcher.Instance.RemoveEventListener(UserDateEvent.USER_DETAIL_INFO_CHANGE, OnUserDetailInfoChange);
         GameObj_UserInfoView.SetActive(false);
 	}
 
