@@ -7,7 +7,19 @@ using System.Collections.Generic;
 
 public class EventDispatcher : IEventDispatcher
 {
-    public static readonly EventDispatcher Instance = new EventDispatcher();
+    private static EventDispatcher _instance;
+
+    public static EventDispatcher Instance
+    {
+        get
+        {
+            if (_instance == null)
+            {
+                _instance = new EventDispatcher();
+            }
+            return _instance;
+        }
+    }
 
     private readonly Dictionary<string, List<Action<BaseEvent>>> _listeners = new Dictionary<string, List<Action<BaseEvent>>>();
 

@@ -19,7 +19,7 @@ public static class TimerHeap
 
     private static uint _nextId = 0;
     private static readonly Stopwatch _watch = Stopwatch.StartNew();
-    private static readonly SortedDictionary<uint, TimerData> _timers = new SortedDictionary<uint, TimerData>();
+    private static SortedDictionary<uint, TimerData> _timers = new SortedDictionary<uint, TimerData>();
 
     public static uint AddTimer(uint start, int interval, Action handler)
     {

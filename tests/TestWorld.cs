@@ -1,6 +1,7 @@
 // Shared by the tests: the repository's folders and a fresh engine world on the shipped Assets.
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -21,12 +22,64 @@ public static class TestWorld
         return dir;
     }
 
-    /// <summary>A new world on the shipped Assets with an empty data folder.</summary>
+    /// <summary>A new world on the shipped Assets with an empty data folder, and the game's statics as
+    /// a new process has them.</summary>
     public static void Init()
     {
+        ResetStatics();
         string data = Path.Combine(Path.GetTempPath(), "gametest-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(data);
         Host.Init(Assets, data);
+    }
+
+    // The game keeps its state in statics; a new process would start with them empty. Singletons
+    // and objects of the game or the engine are dropped, collections made anew, plain values kept.
+    static void ResetStatics()
+    {
+        foreach (Type type in typeof(MainEntry).Assembly.GetTypes())
+        {
+            if (type.ContainsGenericParameters)
+            {
+                continue;
+            }
+            if (type.BaseType != null && type.BaseType.IsGenericType && type.BaseType.GetGenericTypeDefinition() == typeof(Singleton<>))
+            {
+                type.BaseType.GetField("sInstance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            }
+            foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            {
+                object value = field.IsInitOnly || field.IsLiteral ? null : field.GetValue(null);
+                if (value == null || value is string || value.GetType().IsValueType || value is Array)
+                {
+                    continue;
+                }
+                Assembly from = value.GetType().Assembly;
+                if (value is Delegate || from == typeof(MainEntry).Assembly || from == typeof(GameObject).Assembly)
+                {
+                    field.SetValue(null, null);
+                }
+                else if (value is System.Collections.ICollection)
+                {
+                    field.SetValue(null, Activator.CreateInstance(value.GetType()));
+                }
+            }
+        }
+    }
+
+    /// <summary>Starts the program as the player does: the first scene, then frames until the login panel shows.</summary>
+    public static void StartGame()
+    {
+        Init();
+        Host.LoadScene("Start");
+        for (int i = 0; i < 100 && GameObject.Find("Button_Land") == null; i++)
+        {
+            Host.Frame(0.02f);
+        }
+    }
+
+    public static void Click(string name)
+    {
+        UICamera.Notify(GameObject.Find(name), "OnClick", null);
     }
 
     public static void Frames(int count, float deltaTime = 0.02f)

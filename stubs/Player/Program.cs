@@ -231,12 +231,14 @@ public static class Program
         return Enum.TryParse(word, true, out key);
     }
 
-    // The first active object, depth first from the roots, whose name (or path ending, for A/B) is the given one.
+    // The last active object, depth first from the roots, whose name (or path ending, for A/B) is the given one:
+    // the panel shown last lies on top, as the touch would reach it.
     static GameObject Find(string name)
     {
-        foreach (GameObject root in Host.Roots())
+        List<GameObject> roots = Host.Roots();
+        for (int i = roots.Count - 1; i >= 0; i--)
         {
-            GameObject go = Find(root.transform, root.name, name);
+            GameObject go = Find(roots[i].transform, roots[i].name, name);
             if (go != null)
                 return go;
         }
@@ -247,15 +249,15 @@ public static class Program
     {
         if (!t.gameObject.activeSelf)
             return null;
-        if (t.name == name || path.EndsWith("/" + name, StringComparison.Ordinal))
-            return t.gameObject;
-        for (int i = 0; i < t.childCount; i++)
+        for (int i = t.childCount - 1; i >= 0; i--)
         {
             Transform child = t.GetChild(i);
             GameObject go = Find(child, path + "/" + child.name, name);
             if (go != null)
                 return go;
         }
+        if (t.name == name || path.EndsWith("/" + name, StringComparison.Ordinal))
+            return t.gameObject;
         return null;
     }
 

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Component, Behaviour and MonoBehaviour (life cycle messages are called by
-// reflection from World; coroutines and Invoke live in Coroutines.cs / World.cs).
+// reflection from World.cs; coroutines run there too, see Coroutines.cs).
 using System;
 using System.Collections;
 using System.Collections.Generic;

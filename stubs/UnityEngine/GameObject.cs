@@ -95,6 +95,7 @@ namespace UnityEngine
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
+
         /// <summary>By name, or by path "A/B/C" (leading "/" = from a root); only live, active objects.</summary>
         public static GameObject Find(string name)
         {

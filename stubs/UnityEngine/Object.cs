@@ -1,7 +1,6 @@
 // Stand-in for UnityEngine.Object: names, Instantiate (deep copy with reference remapping),
 // deferred Destroy, DestroyImmediate, DontDestroyOnLoad and Unity's "destroyed equals null" test.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {

@@ -1,0 +1,77 @@
+// Step 4: the program starts as the player starts it and shows the login screen (no server running).
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class LoginScreenTests
+{
+    static string Toast()
+    {
+        GameObject label = GameObject.Find("Label_SensitiveWords");
+        return label == null ? null : label.GetComponent<UILabel>().text;
+    }
+
+    [Fact]
+    public void Start_LoadsTheTablesAndShowsTheLoginPanel()
+    {
+        TestWorld.StartGame();
+        Assert.NotNull(RoleConfig.Get(101));
+        Assert.Equal("版本号：0.0.8", GameObject.Find("VerLabel").GetComponent<UILabel>().text);
+        UIPopupList servers = GameObject.Find("Button_SelectServerPopupList").GetComponent<UIPopupList>();
+        Assert.Equal(ServerConfig.Get(1).res, servers.value);
+        Assert.Equal(ServerConfig.Get(1).login, NetworkUpdater.LoginServer);
+        Assert.False(string.IsNullOrEmpty(LocalDataManager.PlayerName));
+    }
+
+    [Fact]
+    public void RandomName_FillsTheInputAndIsKeptAfterARestart()
+    {
+        TestWorld.StartGame();
+        UIInput input = GameObject.Find("Input_account").GetComponent<UIInput>();
+        input.value = "";
+        TestWorld.Click("Button_Random");
+        string name = input.value;
+        Assert.False(string.IsNullOrEmpty(name));
+        PlayerPrefs.Save();
+        string data = Application.persistentDataPath;
+        Host.Init(TestWorld.Assets, data);
+        LocalDataManager.Init();
+        Assert.Equal(name, LocalDataManager.PlayerName);
+    }
+
+    [Fact]
+    public void BannedWord_ShowsTheToastAndDoesNotLogIn()
+    {
+        TestWorld.StartGame();
+        GameObject.Find("Input_account").GetComponent<UIInput>().value = "大笨蛋";
+        TestWorld.Click("Button_Land");
+        TestWorld.Frames(2);
+        Assert.Equal("亲，请不要在昵称中输入敏感词汇哦！", Toast());
+        Assert.False(NetManager.instance.isConnected);
+    }
+
+    // Every 50th frame MainEntry only collects garbage, so the press must fall on another frame.
+    static void Press(KeyCode key)
+    {
+        if ((Time.frameCount + 1) % 50 == 0)
+        {
+            TestWorld.Frames(1);
+        }
+        Host.SetKey(key, true);
+        TestWorld.Frames(1);
+        Host.SetKey(key, false);
+        TestWorld.Frames(1);
+    }
+
+    [Fact]
+    public void Escape_AsksFirstThenQuitsOnTheSecondPress()
+    {
+        TestWorld.StartGame();
+        TestWorld.Frames(130, 0.02f);
+        Press(KeyCode.Escape);
+        Assert.Equal("再按一次退出游戏", Toast());
+        Assert.False(Host.QuitRequested);
+        Press(KeyCode.Escape);
+        Assert.True(Host.QuitRequested);
+    }
+}
