@@ -90,37 +90,41 @@ public class NetworkTests
     [Fact]
     public void NetPool_KeepsEveryPacketAcrossThreads()
     {
+        const int each = 50000;
         NetPool pool = new NetPool();
+        ManualResetEvent go = new ManualResetEvent(false);
         Thread[] producers = Enumerable.Range(0, 4).Select(t => new Thread(() =>
         {
-            for (int i = 0; i < 2000; i++)
+            go.WaitOne();
+            for (int i = 0; i < each; i++)
             {
-                pool.AddSendPacket(t * 2000 + i, null);
-                pool.AddRecvPacket(new NetPacketRecv(t * 2000 + i, null, null));
+                pool.AddSendPacket(t * each + i, null);
+                pool.AddRecvPacket(new NetPacketRecv(t * each + i, null, null));
             }
         })).ToArray();
-        HashSet<int> sent = new HashSet<int>(), received = new HashSet<int>();
         foreach (Thread producer in producers)
         {
             producer.Start();
         }
-        while (sent.Count < 8000 || received.Count < 8000)
+        go.Set();
+        HashSet<int> sent = new HashSet<int>(), received = new HashSet<int>();
+        while (true)
         {
-            NetPacketSend s = pool.GetSendPacket();
-            NetPacketRecv r = pool.GetRecvPacket();
-            if (s != null) sent.Add(s.msgId);
-            if (r != null) received.Add(r.msgId);
-            if (s == null && r == null && producers.All(p => !p.IsAlive)) break;
+            bool finished = producers.All(p => !p.IsAlive);
+            NetPacketSend s;
+            NetPacketRecv r;
+            while ((s = pool.GetSendPacket()) != null) sent.Add(s.msgId);
+            while ((r = pool.GetRecvPacket()) != null) received.Add(r.msgId);
+            if (finished) break;
         }
-        Assert.Equal(8000, sent.Count);
-        Assert.Equal(8000, received.Count);
+        Assert.Equal(4 * each, sent.Count);
+        Assert.Equal(4 * each, received.Count);
         Assert.True(pool.sendEvent.WaitOne(0));
     }
 
     // One message from a loopback server to a connection of NetManager, run by NetworkUpdater's frames.
     static void Deliver(NetManager net, int msgId, object msg, Func<bool> arrived)
     {
-        TestWorld.Init();
         Assert.NotNull(NetworkUpdater.instance);
         Socket server = Serve((ip, port) => net.Connect(ip, port));
         Assert.True(WaitFor(() => net.isConnected, true));
@@ -135,7 +139,7 @@ public class NetworkTests
     {
         MsgLoginResult result = new MsgLoginResult { ok = true, Self = new MsgPlayer { id = 4242 }, MapId = 3 };
         result.Others.Add(new MsgPlayer { id = 5 });
-        GameStageMachine.Instance.m_curStageType = GameStageMachine.StageType.Login;   // OnLoginResult skips it in Battle
+        TestWorld.Init();
         Deliver(NetManager.instance, (int)MsgType.Login, result, () => BallCmdModel.Instance.Self != null);
         Assert.Equal(4242ul, BallCmdModel.Instance.Self.id);
         Assert.Equal(3u, BallCmdModel.Instance.MapID);
@@ -145,6 +149,7 @@ public class NetworkTests
     public void TeamTable_SendNotice_ReachesTheScrollingNotice()
     {
         RetSendNotice notice = new RetSendNotice { MsgType = 1, LastTm = 36000 };
+        TestWorld.StartGame();
         Deliver(NetManager.instanceTeam, (int)TeamCmd.SendNotice, notice,
             () => NoticMsgScrollMgr.instance.TimeLable.text == "10:00:00");
     }
