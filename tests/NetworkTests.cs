@@ -149,7 +149,8 @@ public class NetworkTests
     public void TeamTable_SendNotice_ReachesTheScrollingNotice()
     {
         RetSendNotice notice = new RetSendNotice { MsgType = 1, LastTm = 36000 };
-        TestWorld.StartGame();
+        TestWorld.Init();
+        new GameObject("Camera").transform.parent = new GameObject("UI Root").transform;   // UIManager's parent
         Deliver(NetManager.instanceTeam, (int)TeamCmd.SendNotice, notice,
             () => NoticMsgScrollMgr.instance.TimeLable.text == "10:00:00");
     }

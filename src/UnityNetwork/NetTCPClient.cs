@@ -118,9 +118,16 @@ namespace UnityNetwork
         /// <param name="ar"></param>
         private void ConnectionCallback(IAsyncResult ar)
         {
-            // EndConnect rethrows a failed connect here, on the callback thread, before the flag
-            // is raised or the threads are woken.
-            _socket.EndConnect(ar);
+            // A failed connect leaves the flag down and the threads asleep.
+            try
+            {
+                _socket.EndConnect(ar);
+            }
+            catch (Exception e)
+            {
+                UnityEngine.Debug.LogWarning("连接失败: " + e.Message);
+                return;
+            }
             curNetPool.CleanAll();
             _isConnected = true;
 
@@ -163,7 +170,8 @@ namespace UnityNetwork
         {
             // Any failure here, including a peer that closed so that Receive returns 0, ends in
             // Close, and the thread then waits for a new connection.
-            if (!_socket.Connected)
+            Socket socket = _socket;
+            if (socket == null || !socket.Connected)
             {
                 Close();
                 return;
@@ -269,7 +277,15 @@ namespace UnityNetwork
                             // rest of the queue is still sent.
                             if (sendBytes != null)
                             {
-                                _socket.Send(sendBytes);
+                                try
+                                {
+                                    _socket.Send(sendBytes);
+                                }
+                                catch (Exception)
+                                {
+                                    Close();
+                                    break;
+                                }
                             }
 
                         }
