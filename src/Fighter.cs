@@ -85,7 +85,7 @@ public class Fighter : UnitBase
 
     public virtual void ReLife()
     {
-        Singleton<EffectManager>.Instance.Add(Transform, "pop_fuhuo", EffectType.Non, 2);
+        Singleton<EffectManager>.Instance.Add(Transform, "pop_fuhuo", EffectType.Time, 2);
 
 
         //设置显示
