@@ -77,6 +77,25 @@ public static class TestWorld
         }
     }
 
+    /// <summary>Starts the game and enters the battle that the given login reply describes, as
+    /// BallCmdModel.OnLoginResult does when the game server answers; frames until the hero stands.</summary>
+    public static Hero EnterBattle(usercmd.MsgLoginResult result)
+    {
+        StartGame();
+        Singleton<BallCmdModel>.Instance.OnLoginResult(result);
+        for (int i = 0; i < 300 && (SceneManager.Instance.m_hero == null || !SceneManager.Instance.m_hero.IsLoadFinised); i++)
+        {
+            Host.Frame(0.02f);
+        }
+        return SceneManager.Instance.m_hero;
+    }
+
+    public static usercmd.MsgPlayer Player(ulong id, string name, int cellX, int cellZ)
+    {
+        // Map 1: cell (x, z) stands at world (x - 5, 0, 4 - z), in centimetres on the wire.
+        return new usercmd.MsgPlayer { id = id, name = name, Carrer = 101, Speed = 300, X = cellX, Z = cellZ, Realposx = (cellX - 5) * 100, Realposz = (4 - cellZ) * 100 };
+    }
+
     public static void Click(string name)
     {
         UICamera.Notify(GameObject.Find(name), "OnClick", null);
