@@ -105,9 +105,20 @@ public class NetworkUpdater : MonoBehaviour
         NetManager.instance.httpRequest(LoginServer, (int)MsgType.MatchList, cb, LocalDataManager.ID);
     }
 
+    // A new player's random icon (LoginPanel.Init) is asked for before the account login has given
+    // an id, which the server would refuse; the request waits for the id.
     public void HttpReqSetIcon(Action<RetErrorMsg> cb, int icon)
     {
-        NetManager.instance.httpRequest(LoginServer, (int)MsgType.SetIcon, cb, LocalDataManager.ID, icon);
+        StartCoroutine(AfterAccount(() => NetManager.instance.httpRequest(LoginServer, (int)MsgType.SetIcon, cb, LocalDataManager.ID, icon)));
+    }
+
+    IEnumerator AfterAccount(Action request)
+    {
+        while (LocalDataManager.ID == 0)
+        {
+            yield return null;
+        }
+        request();
     }
     #endregion
 

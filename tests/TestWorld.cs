@@ -70,6 +70,21 @@ public static class TestWorld
     public static void StartGame()
     {
         Init();
+        LoadStart();
+    }
+
+    /// <summary>Starts the program again on the same data folder, as the player's next run.</summary>
+    public static void Restart()
+    {
+        PlayerPrefs.Save();
+        string data = Application.persistentDataPath;
+        ResetStatics();
+        Host.Init(Assets, data);
+        LoadStart();
+    }
+
+    static void LoadStart()
+    {
         Host.LoadScene("Start");
         for (int i = 0; i < 100 && GameObject.Find("Button_Land") == null; i++)
         {

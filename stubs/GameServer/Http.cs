@@ -42,19 +42,29 @@ public static class Http
     /// <summary>Text of the scrolling notice (row 2 of the notice xml) typed on the console; null = the file's.</summary>
     public static string ScrollText;
 
+    static HttpListener _listener;
+
     public static void Start()
     {
-        HttpListener listener = new HttpListener();
+        HttpListener listener = _listener = new HttpListener();
         listener.Prefixes.Add("http://127.0.0.1:8600/");
         listener.Start();
         new Thread(() =>
         {
-            while (true)
+            while (listener.IsListening)
             {
-                HttpListenerContext ctx = listener.GetContext();
-                ThreadPool.QueueUserWorkItem(_ => Serve(ctx));
+                HttpListenerContext ctx;
+                try { ctx = listener.GetContext(); } catch (Exception) { return; }
+                // A reply fails when the client or (after Stop) the listener has gone.
+                ThreadPool.QueueUserWorkItem(_ => { try { Serve(ctx); } catch (Exception) { } });
             }
         }) { IsBackground = true }.Start();
+    }
+
+    /// <summary>Stops listening (the tests' "server stopped"); Start listens again.</summary>
+    public static void Stop()
+    {
+        _listener.Close();
     }
 
     public static Account Find(ulong id)

@@ -100,7 +100,7 @@ public class Conn
     Socket _socket;
     bool _closed;
 
-    public static void Listen(int port, Action<Conn, int, byte[]> onMsg, Action<Conn> onClose)
+    public static TcpListener Listen(int port, Action<Conn, int, byte[]> onMsg, Action<Conn> onClose)
     {
         TcpListener listener = new TcpListener(IPAddress.Loopback, port);
         listener.Start();
@@ -108,12 +108,14 @@ public class Conn
         {
             while (true)
             {
-                Conn c = new Conn { _socket = listener.AcceptSocket() };
+                Conn c = new Conn();
+                try { c._socket = listener.AcceptSocket(); } catch (Exception) { return; }
                 c._socket.NoDelay = true;
                 c._socket.SendTimeout = 3000;
                 new Thread(() => c.Run(onMsg, onClose)) { IsBackground = true }.Start();
             }
         }) { IsBackground = true }.Start();
+        return listener;
     }
 
     void Run(Action<Conn, int, byte[]> onMsg, Action<Conn> onClose)

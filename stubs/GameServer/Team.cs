@@ -4,15 +4,24 @@
  * typed on the console as "notice SECONDS [TEXT]".
  */
 using System.Collections.Generic;
+using System.Net.Sockets;
 using usercmd;
 
 public static class Team
 {
     static readonly List<Conn> _conns = new List<Conn>();
 
+    static TcpListener _listener;
+
     public static void Start()
     {
-        Conn.Listen(8702, OnMsg, OnClose);
+        _listener = Conn.Listen(8702, OnMsg, OnClose);
+    }
+
+    /// <summary>Stops listening (for the tests); the connections made stay open.</summary>
+    public static void Stop()
+    {
+        _listener.Stop();
     }
 
     static void OnMsg(Conn c, int id, byte[] body)
