@@ -53,6 +53,7 @@ public class AlertMgr : Singleton<AlertMgr>
     void OnExitMatch()
     {
             Singleton<BattleDataModel>.Instance.m_blIsEndRoom = false;
+            Singleton<UIManager>.Instance.CloseUI(UIPanelName.BattleUI);
             Singleton<UIManager>.Instance.ShowUI(UIPanelName.Login);
             Singleton<GameStageMachine>.Instance.ChangeStage(GameStageMachine.StageType.Login);
     }
