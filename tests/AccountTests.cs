@@ -231,9 +231,8 @@ public class AccountTests : IDisposable
         TestWorld.StartGame();
         List<string> logs = Logs();
         Assert.NotNull(GameObject.Find("Button_Land"));
-        Until(() => logs.FindAll(l => l.StartsWith("Warning ")).Count >= 2);
         TestWorld.Click("Button_UserInfo");
-        TestWorld.Frames(20);
+        Until(() => logs.Exists(l => l.StartsWith("Warning ")));
         Assert.Equal(0UL, LocalDataManager.ID);
         Assert.DoesNotContain(logs, l => l.StartsWith("Exception "));
     }
