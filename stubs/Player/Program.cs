@@ -278,6 +278,9 @@ public static class Program
         {
             foreach (GameObject root in Host.Roots())
                 Show(root.transform, 0, sb);
+            // What the IMGUI overlay drew in the last frame (its buttons are clicked by caption).
+            foreach (string caption in Host.GuiCaptions)
+                sb.Append("GUI \"").Append(OneLine(caption)).Append("\"\n");
         }
         Console.Write(sb.ToString());
     }
