@@ -1,7 +1,6 @@
 // Step 6 (issue 7): from the game server's login reply into the battle on the shipped map 1, the
 // other players coming and going, the ranking list, the lost link, and the map and avatar rules under them.
 using System.Collections.Generic;
-using System.Net;
 using System.Net.Sockets;
 using UnityEngine;
 using usercmd;
@@ -109,15 +108,7 @@ public class BattleTests
     public void LostLink_ShowsTheAlertWhoseOkGoesBackToLogin()
     {
         TestWorld.EnterBattle(Login());
-        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        NetManager.instance.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
-        Socket server = listener.AcceptSocket();
-        listener.Stop();
-        for (int i = 0; i < 200 && !NetManager.instance.isConnected; i++)
-        {
-            System.Threading.Thread.Sleep(10);
-        }
+        Socket server = TestWorld.ConnectGame();
         NetManager.instance.LoginOk = true;
         server.Close();
         for (int i = 0; i < 200 && GameObject.Find("Pop_AlertPanel(Clone)") == null; i++)

@@ -2,7 +2,6 @@
 // and relife on map 1, as the game server's messages reach BallCmdModel; and the buffering while the map loads.
 using System;
 using System.Collections.Generic;
-using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using UnityEngine;
@@ -156,12 +155,7 @@ public class BombTests
     public void Deaths_TheDeadPanelAfterOneAndAHalfSeconds_ReturnGoesBackToLogin()
     {
         TestWorld.EnterBattle(Login());
-        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        NetManager.instance.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
-        Socket server = listener.AcceptSocket();
-        listener.Stop();
-        Assert.True(Until(() => NetManager.instance.isConnected));
+        Socket server = TestWorld.ConnectGame();
         BallCmdModel ball = Singleton<BallCmdModel>.Instance;
         ball.AddPlayerDeath(new MsgDeath { Id = 8 });
         // The victim gets its DeathBox, then everyone the MsgDeath.

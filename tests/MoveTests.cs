@@ -2,7 +2,6 @@
 // behaviour tree, a tick's batch of messages, the debug switch to client moves with collision, the
 // debug speed buttons and the stick's direction snapping.
 using System.IO;
-using System.Net;
 using System.Net.Sockets;
 using UnityEngine;
 using usercmd;
@@ -71,16 +70,7 @@ public class MoveTests
     public void Keys_SendTheDirectionAndTurnTheHero()
     {
         Battle();
-        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        NetManager.instance.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
-        Socket server = listener.AcceptSocket();
-        server.ReceiveTimeout = 5000;
-        listener.Stop();
-        for (int i = 0; i < 200 && !NetManager.instance.isConnected; i++)
-        {
-            System.Threading.Thread.Sleep(10);
-        }
+        Socket server = TestWorld.ConnectGame();
 
         Host.SetKey(KeyCode.D, true);
         TestWorld.Frames(30);

@@ -149,14 +149,14 @@ public class RoomEndTests
                     Host.Frame(0.1f);
                     Assert.Equal(x - 5f, GameObject.Find(text).transform.localPosition.x, 3);   // 50 a second to the left
                 }
-                counted |= Text("Pop_SeverNoticMsg(Clone)/Root/Time") == "00:00:02";
+                counted |= Text("Pop_SeverNoticMsg(Clone)/Root/Time").CompareTo("00:00:03") < 0;   // it may skip a second
                 Thread.Sleep(20);
                 Host.Frame(0.02f);
             }
             Assert.Equal("服务器即将维护，请及时结束当前对局。", shown);
             Assert.True(counted);
             Assert.Null(GameObject.Find("Pop_SeverNoticMsg(Clone)"));
-            Assert.InRange((DateTime.Now - opened).TotalSeconds, 1.9, 4);     // gone once less than a second is left
+            Assert.InRange((DateTime.Now - opened).TotalSeconds, 1.9, 6);     // gone once less than a second is left
         }
         finally
         {

@@ -111,6 +111,24 @@ public static class TestWorld
         return new usercmd.MsgPlayer { id = id, name = name, Carrer = 101, Speed = 300, X = cellX, Z = cellZ, Realposx = (cellX - 5) * 100, Realposz = (4 - cellZ) * 100 };
     }
 
+    /// <summary>Connects the game connection (NetManager.instance) to a listener of the test's and
+    /// returns the server's side once connected.</summary>
+    public static System.Net.Sockets.Socket ConnectGame()
+    {
+        System.Net.Sockets.TcpListener listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        listener.Start();
+        NetManager.instance.Connect("127.0.0.1", ((System.Net.IPEndPoint)listener.LocalEndpoint).Port);
+        System.Net.Sockets.Socket server = listener.AcceptSocket();
+        server.ReceiveTimeout = 5000;
+        listener.Stop();
+        for (int i = 0; i < 200 && !NetManager.instance.isConnected; i++)
+        {
+            System.Threading.Thread.Sleep(10);
+        }
+        Assert.True(NetManager.instance.isConnected);
+        return server;
+    }
+
     public static void Click(string name)
     {
         UICamera.Notify(GameObject.Find(name), "OnClick", null);
