@@ -31,11 +31,6 @@ public class AccountTests : IDisposable
         Assert.True(done());
     }
 
-    static string Text(string path)
-    {
-        return GameObject.Find(path).GetComponent<UILabel>().text;
-    }
-
     static string Icon(string path)
     {
         return GameObject.Find(path).GetComponent<UITexture>().mainTexture.name;
@@ -50,7 +45,7 @@ public class AccountTests : IDisposable
     static void OpenProfile()
     {
         TestWorld.Click("Button_UserInfo");
-        Until(() => !string.IsNullOrEmpty(Text("Label_Round")));
+        Until(() => !string.IsNullOrEmpty(TestWorld.Text("Label_Round")));
     }
 
     // The log from now on (GameLogTool's handler is replaced).
@@ -91,7 +86,7 @@ public class AccountTests : IDisposable
         StartLoggedIn();
         Until(() => LocalDataManager.CarrerId != 0);
         OpenProfile();
-        Assert.Equal("0", Text("Label_Kill"));
+        Assert.Equal("0", TestWorld.Text("Label_Kill"));
         Assert.Equal(LocalDataManager.CarrerId.ToString(), Icon("Texture_ProfileImages"));
         TestWorld.Click("Button_GameRecord");
         Until(() => Singleton<UserInfoModel>.Instance.m_matchList != null);
@@ -144,8 +139,8 @@ public class AccountTests : IDisposable
         TestWorld.Click("Button_PersonalData");
         TestWorld.Click("Button_GameRecord");
         Until(() => GameObject.Find("Grid_RankList").transform.childCount == 1);
-        Assert.Equal("小明", Text("Grid_RankList/UI_RecordRankItem(Clone)/Label_name"));
-        Assert.Equal("3", Text("Grid_RankList/UI_RecordRankItem(Clone)/Label_kill"));
+        Assert.Equal("小明", TestWorld.Text("Grid_RankList/UI_RecordRankItem(Clone)/Label_name"));
+        Assert.Equal("3", TestWorld.Text("Grid_RankList/UI_RecordRankItem(Clone)/Label_kill"));
     }
 
     [Fact]
@@ -156,11 +151,11 @@ public class AccountTests : IDisposable
         TestWorld.Click("Button_Random");
         TestWorld.Restart();
         Until(() => GameObject.Find("Pop_NoticePanel(Clone)") != null);
-        Assert.Equal("游戏通知", Text("Pop_NoticePanel(Clone)/NoticeTitle"));
-        Assert.StartsWith("欢迎来到游戏！\n", Text("Pop_NoticePanel(Clone)/Label_NoticeContent"));
+        Assert.Equal("游戏通知", TestWorld.Text("Pop_NoticePanel(Clone)/NoticeTitle"));
+        Assert.StartsWith("欢迎来到游戏！\n", TestWorld.Text("Pop_NoticePanel(Clone)/Label_NoticeContent"));
         TestWorld.Click("Pop_NoticePanel(Clone)/Button_Land");
-        Assert.Equal("游戏公告", Text("Pop_NoticePanel(Clone)/NoticeTitle"));
-        Assert.StartsWith("欢迎回来！\n", Text("Pop_NoticePanel(Clone)/Label_NoticeContent"));
+        Assert.Equal("游戏公告", TestWorld.Text("Pop_NoticePanel(Clone)/NoticeTitle"));
+        Assert.StartsWith("欢迎回来！\n", TestWorld.Text("Pop_NoticePanel(Clone)/Label_NoticeContent"));
         TestWorld.Click("Pop_NoticePanel(Clone)/Button_Land");
         Assert.Null(GameObject.Find("Pop_NoticePanel(Clone)"));
 
@@ -203,7 +198,7 @@ public class AccountTests : IDisposable
         TestWorld.StartGame();
         List<string> logs = Logs();
         Until(() => GameObject.Find("Pop_AlertPanel(Clone)") != null);
-        Assert.Equal("版本更新", Text("Pop_AlertPanel(Clone)/NoticeTitle"));
+        Assert.Equal("版本更新", TestWorld.Text("Pop_AlertPanel(Clone)/NoticeTitle"));
         Assert.Equal(!forced, GameObject.Find("Pop_AlertPanel(Clone)/Button") != null);
         TestWorld.Click(forced ? "Pop_AlertPanel(Clone)/Button_Land" : "Pop_AlertPanel(Clone)/Button/Button_Confirm");
         Assert.Contains("Log OpenURL: " + GameConfig.Get("APPLICATION_DOWNLOAD_URL_ANDROID").Config, logs);

@@ -23,11 +23,6 @@ public class BattleTests
         return t == null ? null : t.gameObject;
     }
 
-    static string Text(string name)
-    {
-        return GameObject.Find(name).GetComponent<UILabel>().text;
-    }
-
     [Fact]
     public void LoginResult_BuildsTheBattleAndClosesTheLoading()
     {
@@ -90,18 +85,18 @@ public class BattleTests
         top.players.Add(new MsgPlayer { id = 7, name = "小明" });
         Singleton<BattleDataModel>.Instance.UpdateTopPlayers(top);
 
-        Assert.Equal("01:40", Text("Label_Time"));
-        Assert.Equal("小红", Text("Label_RankingList_1"));
-        Assert.Equal("2", Text("Label_KillCount_1"));
-        Assert.Equal("[u]小明[/u]", Text("Label_RankingList_2"));
+        Assert.Equal("01:40", TestWorld.Text("Label_Time"));
+        Assert.Equal("小红", TestWorld.Text("Label_RankingList_1"));
+        Assert.Equal("2", TestWorld.Text("Label_KillCount_1"));
+        Assert.Equal("[u]小明[/u]", TestWorld.Text("Label_RankingList_2"));
         Assert.Null(GameObject.Find("Label_RankingList_3"));
         Singleton<BattleDataModel>.Instance.SrcRoomTime -= 60;   // a minute later, on the next tick of the 1 s clock
-        for (int i = 0; i < 100 && Text("Label_Time") == "01:40"; i++)
+        for (int i = 0; i < 100 && TestWorld.Text("Label_Time") == "01:40"; i++)
         {
             System.Threading.Thread.Sleep(20);
             TestWorld.Frames(1);
         }
-        Assert.StartsWith("00:", Text("Label_Time"));
+        Assert.StartsWith("00:", TestWorld.Text("Label_Time"));
     }
 
     [Fact]
@@ -117,7 +112,7 @@ public class BattleTests
             System.Threading.Thread.Sleep(2);
         }
 
-        Assert.Equal("断线提示", Text("Pop_AlertPanel(Clone)/NoticeTitle"));
+        Assert.Equal("断线提示", TestWorld.Text("Pop_AlertPanel(Clone)/NoticeTitle"));
         UICamera.Notify(GameObject.Find("Pop_AlertPanel(Clone)/Button_Land"), "OnClick", null);
         TestWorld.Frames(2);
         Assert.Null(GameObject.Find("GameOnly"));

@@ -51,11 +51,6 @@ public class BombTests
         return GameObject.Find(path).GetComponent<Animator>().currentState;
     }
 
-    static string Text(string path)
-    {
-        return GameObject.Find(path).GetComponent<UILabel>().text;
-    }
-
     // Frames in real time (explosions and effects run on the real clock), at most about 4 s.
     static bool Until(Func<bool> done)
     {
@@ -167,10 +162,10 @@ public class BombTests
         Assert.Equal("death", SoundManager.instance.m_asDeath.clip.name);
         Assert.Null(GameObject.Find("Pop_HeroDeadPanel(Clone)"));
         TestWorld.Frames(10);
-        Assert.Equal("[a0bdff]你被[-][cbdef7][u]小红[/u][-][a0bdff]炸死了!", Text("Pop_HeroDeadPanel(Clone)/Label_KillMessage"));
-        Assert.Equal("01:05", Text("Pop_HeroDeadPanel(Clone)/Label_Survival"));
-        Assert.Equal("2", Text("Pop_HeroDeadPanel(Clone)/Label_Died"));
-        Assert.Equal("1", Text("Pop_HeroDeadPanel(Clone)/Label_kill"));
+        Assert.Equal("[a0bdff]你被[-][cbdef7][u]小红[/u][-][a0bdff]炸死了!", TestWorld.Text("Pop_HeroDeadPanel(Clone)/Label_KillMessage"));
+        Assert.Equal("01:05", TestWorld.Text("Pop_HeroDeadPanel(Clone)/Label_Survival"));
+        Assert.Equal("2", TestWorld.Text("Pop_HeroDeadPanel(Clone)/Label_Died"));
+        Assert.Equal("1", TestWorld.Text("Pop_HeroDeadPanel(Clone)/Label_kill"));
 
         TestWorld.Click("Button_Return");
         TestWorld.Frames(2);

@@ -27,11 +27,6 @@ public class RoomEndTests
         return end;
     }
 
-    static string Text(string path)
-    {
-        return GameObject.Find(path).GetComponent<UILabel>().text;
-    }
-
     [Fact]
     public void RoomEnd_TheBoardRowsInRankOrder_OneMoreGoesBackToLogin()
     {
@@ -45,11 +40,11 @@ public class RoomEndTests
         Assert.Null(GameObject.Find("Pop_HeroDeadPanel(Clone)"));
         Assert.Equal(2, GameObject.Find("Grid_RankList").transform.childCount);
         string first = "Pop_GameOverPanel(Clone)/Grid_RankList/1/", second = "Pop_GameOverPanel(Clone)/Grid_RankList/2/";
-        Assert.Equal(new[] { "1", "小红", "3", "0", "31", "上海" }, new[] { Text(first + "Label_Ranking"), Text(first + "Label_Name"),
-            Text(first + "Label_Kill"), Text(first + "Label_Died"), Text(first + "Label_Token"), Text(first + "Label_Position") });
+        Assert.Equal(new[] { "1", "小红", "3", "0", "31", "上海" }, new[] { TestWorld.Text(first + "Label_Ranking"), TestWorld.Text(first + "Label_Name"),
+            TestWorld.Text(first + "Label_Kill"), TestWorld.Text(first + "Label_Died"), TestWorld.Text(first + "Label_Token"), TestWorld.Text(first + "Label_Position") });
         Assert.Equal("flag_156", GameObject.Find(first + "Sprite_Position").GetComponent<UISprite>().spriteName);
-        Assert.Equal(new[] { "2", "小明", "0", "1", "--" }, new[] { Text(second + "Label_Ranking"), Text(second + "Label_Name"),
-            Text(second + "Label_Kill"), Text(second + "Label_Died"), Text(second + "Label_Token") });
+        Assert.Equal(new[] { "2", "小明", "0", "1", "--" }, new[] { TestWorld.Text(second + "Label_Ranking"), TestWorld.Text(second + "Label_Name"),
+            TestWorld.Text(second + "Label_Kill"), TestWorld.Text(second + "Label_Died"), TestWorld.Text(second + "Label_Token") });
         Assert.True(GameObject.Find(first + "Label_Name").transform.position.y > GameObject.Find(second + "Label_Name").transform.position.y);
 
         TestWorld.Click("Button_OneMore");
@@ -95,9 +90,9 @@ public class RoomEndTests
         Assert.Null(scene.Find("小红"));
         Assert.Null(scene.Find("water_boll(Clone)"));
         Assert.Equal(new Vector3(5, 0, -4), scene.Find("Hero/小明").position);
-        Assert.Equal("05:00", Text("Pop_BattlePanel(Clone)/Label_Time"));
-        Assert.Equal("[u]小明[/u]", Text("Label_RankingList_1"));
-        Assert.Equal("0", Text("Label_KillCount_1"));
+        Assert.Equal("05:00", TestWorld.Text("Pop_BattlePanel(Clone)/Label_Time"));
+        Assert.Equal("[u]小明[/u]", TestWorld.Text("Label_RankingList_1"));
+        Assert.Equal("0", TestWorld.Text("Label_KillCount_1"));
         Assert.Null(GameObject.Find("Label_RankingList_2"));
         ball.AddBomb(new List<MsgBomb> { new MsgBomb { id = 1, ownerid = 7, Realposx = 500, Realposz = -400 } });
         TestWorld.Frames(1);
@@ -105,7 +100,7 @@ public class RoomEndTests
 
         ball.AddHeroDeath(new DeathBox { Id = 7, killName = "小明", LiveTime = 4, DeadNum = 1 });
         TestWorld.Frames(80);
-        Assert.Equal("00:04", Text("Pop_HeroDeadPanel(Clone)/Label_Survival"));
+        Assert.Equal("00:04", TestWorld.Text("Pop_HeroDeadPanel(Clone)/Label_Survival"));
     }
 
     [Fact]
@@ -135,21 +130,21 @@ public class RoomEndTests
             TestWorld.StartGame();
             DateTime opened = DateTime.Now;
             NoticMsgScrollMgr.instance.Open(new RetSendNotice { MsgType = 1, LastTm = 3 });
-            Assert.Equal("系统公告", Text("Pop_SeverNoticMsg(Clone)/Root/Title"));
-            Assert.Equal("00:00:03", Text("Pop_SeverNoticMsg(Clone)/Root/Time"));
+            Assert.Equal("系统公告", TestWorld.Text("Pop_SeverNoticMsg(Clone)/Root/Title"));
+            Assert.Equal("00:00:03", TestWorld.Text("Pop_SeverNoticMsg(Clone)/Root/Time"));
             string text = "Pop_SeverNoticMsg(Clone)/Root/Time/ScrollView/Text";
             string shown = null;
             bool counted = false;
             for (int i = 0; i < 250 && GameObject.Find("Pop_SeverNoticMsg(Clone)") != null; i++)
             {
-                if (shown == null && Text(text).Length > 0)
+                if (shown == null && TestWorld.Text(text).Length > 0)
                 {
-                    shown = Text(text);
+                    shown = TestWorld.Text(text);
                     float x = GameObject.Find(text).transform.localPosition.x;
                     Host.Frame(0.1f);
                     Assert.Equal(x - 5f, GameObject.Find(text).transform.localPosition.x, 3);   // 50 a second to the left
                 }
-                counted |= Text("Pop_SeverNoticMsg(Clone)/Root/Time").CompareTo("00:00:03") < 0;   // it may skip a second
+                counted |= TestWorld.Text("Pop_SeverNoticMsg(Clone)/Root/Time").CompareTo("00:00:03") < 0;   // it may skip a second
                 Thread.Sleep(20);
                 Host.Frame(0.02f);
             }

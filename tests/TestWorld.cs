@@ -129,6 +129,12 @@ public static class TestWorld
         return server;
     }
 
+    /// <summary>The text of the UILabel on the active object of that name or path.</summary>
+    public static string Text(string path)
+    {
+        return GameObject.Find(path).GetComponent<UILabel>().text;
+    }
+
     public static void Click(string name)
     {
         UICamera.Notify(GameObject.Find(name), "OnClick", null);
