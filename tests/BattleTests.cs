@@ -145,6 +145,7 @@ public class BattleTests
     [Fact]
     public void SceneInterface_CellsPositionsAndMapBounds()
     {
+        TestWorld.Init();
         SceneInterface scene = Singleton<SceneInterface>.Instance;
         scene.InitAStarData(new MapGridData { m_startX = -5, m_startZ = 4, m_cols = 11, m_rows = 9 });
         Assert.Equal(new Vector3(-5, 0, 4), scene.CellPosToVector3(0, 0));

@@ -57,6 +57,7 @@ public class BattleTypesTests
     [Fact]
     public void GridIndicesNeighboursAndOutside()
     {
+        TestWorld.Init();
         SceneInterface.Instance.InitAStarData(new MapGridData { m_cols = 4, m_rows = 3 });
         Assert.Equal(9, SceneInterface.Instance.GetIndex(1, 2));
         SceneInterface.Instance.SetGridWalkable(1, 1, false);

@@ -74,4 +74,20 @@ public class LoginScreenTests
         Press(KeyCode.Escape);
         Assert.True(Host.QuitRequested);
     }
+
+    // GameLogTool on "UI Root": the FPS button (the overlay's last caption) opens the logged lines, 清除 clears them.
+    [Fact]
+    public void DebugOverlay_FpsButtonShowsTheLoggedLines_ClearEmptiesThem()
+    {
+        TestWorld.StartGame();
+        string line = "Log:H_RequestVersion--- Count=1";
+        Assert.DoesNotContain(line, Host.GuiCaptions);
+        Host.ClickGui(Host.GuiCaptions[Host.GuiCaptions.Count - 1]);
+        TestWorld.Frames(2);
+        Assert.Contains(line, Host.GuiCaptions);
+        Host.ClickGui("清除");
+        TestWorld.Frames(2);
+        Assert.DoesNotContain(line, Host.GuiCaptions);
+        Assert.Contains("清除", Host.GuiCaptions);
+    }
 }

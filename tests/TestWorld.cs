@@ -90,6 +90,13 @@ public static class TestWorld
         {
             Host.Frame(0.02f);
         }
+        // The start's requests (account login, version, notice) are answered in real time: wait for
+        // their replies here, so that none lands between two frames of the test.
+        for (int i = 0; i < 1000 && Host.AwaitsWWW; i++)
+        {
+            System.Threading.Thread.Sleep(5);
+            Host.Frame(0.02f);
+        }
     }
 
     /// <summary>Starts the game and enters the battle that the given login reply describes, as

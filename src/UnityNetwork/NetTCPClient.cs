@@ -125,7 +125,7 @@ namespace UnityNetwork
             }
             catch (Exception e)
             {
-                UnityEngine.Debug.LogWarning("连接失败: " + e.Message);
+                Debuger.LogWarning("连接失败: " + e.Message);
                 return;
             }
             curNetPool.CleanAll();

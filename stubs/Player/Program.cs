@@ -231,34 +231,36 @@ public static class Program
         return Enum.TryParse(word, true, out key);
     }
 
-    // The last active object, depth first from the roots, whose name (or path ending, for A/B) is the given one:
-    // the panel shown last lies on top, as the touch would reach it.
+    // The active objects whose name (or path ending, for A/B) is the given one, in the order show lists them:
+    // NAME#N is the Nth of them, counted from 1; NAME alone the last, since the panel shown last lies on top,
+    // as the touch would reach it.
     static GameObject Find(string name)
     {
-        List<GameObject> roots = Host.Roots();
-        for (int i = roots.Count - 1; i >= 0; i--)
-        {
-            GameObject go = Find(roots[i].transform, roots[i].name, name);
-            if (go != null)
-                return go;
-        }
-        return null;
+        int n = 0;
+        int hash = name.LastIndexOf('#');
+        if (hash > 0 && (!int.TryParse(name.Substring(hash + 1), NumberStyles.None, CultureInfo.InvariantCulture, out n) || n == 0))
+            return null;
+        if (hash > 0)
+            name = name.Substring(0, hash);
+        List<GameObject> found = new List<GameObject>();
+        foreach (GameObject root in Host.Roots())
+            Find(root.transform, root.name, name, found);
+        if (n == 0)
+            return found.Count > 0 ? found[found.Count - 1] : null;
+        return n <= found.Count ? found[n - 1] : null;
     }
 
-    static GameObject Find(Transform t, string path, string name)
+    static void Find(Transform t, string path, string name, List<GameObject> found)
     {
         if (!t.gameObject.activeSelf)
-            return null;
-        for (int i = t.childCount - 1; i >= 0; i--)
+            return;
+        if (t.name == name || path.EndsWith("/" + name, StringComparison.Ordinal))
+            found.Add(t.gameObject);
+        for (int i = 0; i < t.childCount; i++)
         {
             Transform child = t.GetChild(i);
-            GameObject go = Find(child, path + "/" + child.name, name);
-            if (go != null)
-                return go;
+            Find(child, path + "/" + child.name, name, found);
         }
-        if (t.name == name || path.EndsWith("/" + name, StringComparison.Ordinal))
-            return t.gameObject;
-        return null;
     }
 
     static void Show(string name)

@@ -30,6 +30,9 @@ namespace UnityEngine
 
         public static void Frame(float deltaTime) { World.Frame(deltaTime); }
 
+        /// <summary>True while a coroutine waits on a WWW, whose reply comes in real time rather than by frames.</summary>
+        public static bool AwaitsWWW { get { return World.coroutines.Exists(c => !c.m_Done && c.m_Wait is WWW); } }
+
         public static bool QuitRequested { get { return Application.s_Quit; } }
 
         public static List<GameObject> Roots() { return new List<GameObject>(World.roots); }
