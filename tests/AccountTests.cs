@@ -3,10 +3,10 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using System.Threading;
 using UnityEngine;
 using usercmd;
 using Xunit;
+using static TestWorld;
 
 public class AccountTests : IDisposable
 {
@@ -18,17 +18,6 @@ public class AccountTests : IDisposable
     public void Dispose()
     {
         TestServer.Stop();
-    }
-
-    // Frames until the condition holds (HTTP replies come on other threads), at most about 10 s.
-    static void Until(Func<bool> done)
-    {
-        for (int i = 0; i < 1000 && !done(); i++)
-        {
-            Thread.Sleep(5);
-            Host.Frame(0.02f);
-        }
-        Assert.True(done());
     }
 
     static string Icon(string path)

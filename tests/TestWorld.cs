@@ -92,11 +92,18 @@ public static class TestWorld
         }
         // The start's requests (account login, version, notice) are answered in real time: wait for
         // their replies here, so that none lands between two frames of the test.
-        for (int i = 0; i < 1000 && Host.AwaitsWWW; i++)
+        Until(() => !Host.AwaitsWWW);
+    }
+
+    /// <summary>Frames until the condition holds (HTTP replies come on other threads), at most about 10 s.</summary>
+    public static void Until(Func<bool> done)
+    {
+        for (int i = 0; i < 1000 && !done(); i++)
         {
             System.Threading.Thread.Sleep(5);
             Host.Frame(0.02f);
         }
+        Assert.True(done());
     }
 
     /// <summary>Starts the game and enters the battle that the given login reply describes, as

@@ -238,10 +238,12 @@ public static class Program
     {
         int n = 0;
         int hash = name.LastIndexOf('#');
-        if (hash > 0 && (!int.TryParse(name.Substring(hash + 1), NumberStyles.None, CultureInfo.InvariantCulture, out n) || n == 0))
-            return null;
         if (hash > 0)
+        {
+            if (!int.TryParse(name.Substring(hash + 1), NumberStyles.None, CultureInfo.InvariantCulture, out n) || n == 0)
+                return null;
             name = name.Substring(0, hash);
+        }
         List<GameObject> found = new List<GameObject>();
         foreach (GameObject root in Host.Roots())
             Find(root.transform, root.name, name, found);
