@@ -276,9 +276,7 @@ public class GameConfig
                 {
                     GameConfig obj=new GameConfig();
                     obj.Name = xe.GetAttribute("Name");
-                    // The Config field is filled from the attribute named Key, not one named
-                    // Config, so the XML must carry each value in Key.
-                    obj.Config = xe.GetAttribute("Key");
+                    obj.Config = xe.GetAttribute("Config");
 
                     // A repeated Name makes Add throw, so each setting name may appear only once.
                     Dictionary.Add(obj.Name, obj);

@@ -64,6 +64,7 @@ public class FrameTick
 			if(!this._isLoop)
 			{
 				_enabled = false;
+				_isStarted = false;
 			}
 			// Resetting to zero drops any overshoot: with a 1-second period and an elapsed sum of
 			// 1.3, the extra 0.3 is lost.

@@ -40,7 +40,11 @@ public class LoaderUI : LoaderBase
             LoadAsset(uiName);
             _loadedUIDic.Add(uiName, call);
         }
-        
+        else
+        {
+            _loadedUIDic[uiName] += call;
+        }
+
     }
 
     public override void LoadAsset(string name)
@@ -54,7 +58,8 @@ public class LoaderUI : LoaderBase
         base.LoadDone(task);
         if (this._loadedUIDic.ContainsKey(task.m_strName) && this._loadedUIDic[task.m_strName] != null)
         {
-            OnLoadCall(task.m_strName, task.m_www.assetBundle, this._loadedUIDic[task.m_strName]);
+            foreach (Action<GameObject> call in this._loadedUIDic[task.m_strName].GetInvocationList())
+                OnLoadCall(task.m_strName, task.m_www.assetBundle, call);
             this._loadedUIDic.Remove(task.m_strName);
         }
     }

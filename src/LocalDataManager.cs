@@ -80,7 +80,7 @@ public class LocalDataManager
         set
         {
             attentionNum = value;
-            PlayerPrefs.SetInt(Attention, 0);
+            PlayerPrefs.SetInt(Attention, attentionNum);
         }
     }
     public static int FansNum
@@ -92,7 +92,7 @@ public class LocalDataManager
         set
         {
             fansNum = value;
-            PlayerPrefs.SetInt(Fans, 0);
+            PlayerPrefs.SetInt(Fans, fansNum);
         }
     }
     public static int EnemyNum
@@ -104,7 +104,7 @@ public class LocalDataManager
         set
         {
             enemyNum = value;
-            PlayerPrefs.SetInt(Enemy, 0);
+            PlayerPrefs.SetInt(Enemy, enemyNum);
         }
     }
     public static int PraiseNum
@@ -116,7 +116,7 @@ public class LocalDataManager
         set
         {
             praiseNum = value;
-            PlayerPrefs.SetInt(Praise, 0);
+            PlayerPrefs.SetInt(Praise, praiseNum);
         }
     }
     public static bool IsFirstGame
@@ -215,7 +215,7 @@ public class LocalDataManager
             var add = accountBuild(id,account, pass);
             var idCom = id + ',';
             var str = Uri.UnescapeDataString(PlayerPrefs.GetString(PlayerAccountListKey, string.Empty));
-            if (!str.Contains(idCom))
+            if (!Array.Exists(str.Split(':'), s => s.StartsWith(idCom)))
             {
                 if (str.Length > 0)
                 {
@@ -231,9 +231,9 @@ public class LocalDataManager
                 var strlst = str.Split(':');
                 foreach (var s in strlst)
                 {
-                    if (s.Contains(idCom))
+                    if (s.StartsWith(idCom))
                     {
-                        str = str.Replace(s, add);
+                        str = string.Join(":", Array.ConvertAll(strlst, e => e == s ? add : e));
                         PlayerPrefs.SetString(PlayerAccountListKey, Uri.EscapeDataString(str));
                         break;
                     }

@@ -73,12 +73,11 @@ public class MainEntry : MonoBehaviour
 
     void Update()
     {
-        // Every 50th frame runs only a garbage collection and returns, so loaders, timers and the
-        // FPS count skip that frame; at the 50 fps cap that is about once a second.
+        // Every 50th frame also runs a garbage collection; at the 50 fps cap that is about once a
+        // second.
         if (Time.frameCount % 50 == 0)
         {
             GC.Collect();
-            return;
         }
         LoaderMgr.Instance.Update();
         Singleton<GameStageMachine>.Instance.Update();

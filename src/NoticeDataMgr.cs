@@ -49,7 +49,7 @@ public class NoticeDataMgr : Singleton<NoticeDataMgr> {
     {
         if (NoticeLevel > 0)
         {
-            if (NoticeUrl.Length > 0)
+            if (_noticeUrl.Length > 0)
             {
                 MainEntry.Instance.StartCoroutine( LoadingNotice(false,delegate
                 {
@@ -108,12 +108,12 @@ public class NoticeDataMgr : Singleton<NoticeDataMgr> {
             }
             if (version.Length == 0 || !version.Equals(PlayerPrefs.GetString("NoticeVersion", string.Empty)))
             {
-                PlayerPrefs.SetString("NoticeVersion", version);
                  www = new WWW(Singleton<NoticeDataMgr>.Instance.NoticeUrl);
                 yield return www;
                 if (www.error == null && !string.IsNullOrEmpty(www.text))
                 {
                     text = www.text;
+                    PlayerPrefs.SetString("NoticeVersion", version);
                     PlayerPrefs.SetString("NoticeXml", SecretInfo.ToBase64(text));
                 }
             }

@@ -160,8 +160,8 @@ public class QQMath
             time = 0;
 
         string strTime = string.Empty;
-        strTime += (time / 3600).ToString("#00") + ":";
-        strTime += (time % 3600 / 100).ToString("#00") + ".";
+        strTime += (time / 6000).ToString("#00") + ":";
+        strTime += (time % 6000 / 100).ToString("#00") + ".";
         strTime += (time % 100).ToString("#00");
 
         return strTime;

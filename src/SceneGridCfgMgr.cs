@@ -64,7 +64,7 @@ public class SceneGridCfgMgr : Singleton<SceneGridCfgMgr>
         {
             _gridDataDict = new Dictionary<uint, MapGridData>();
         }
-        _gridDataDict.Add(data.m_mapID, data);
+        _gridDataDict[data.m_mapID] = data;
         this._isLoadAsynList = false;
     }
 

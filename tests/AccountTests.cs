@@ -55,6 +55,12 @@ public class AccountTests : IDisposable
         Until(() => LocalDataManager.CarrerId != 0);
         Assert.Equal((uint)LocalDataManager.CarrerId, Http.Find(LocalDataManager.ID).Icon);
         Until(() => NetManager.instanceTeam.isConnectedLoginOK);
+        // An account whose id ends another stored id is stored beside it, not over it.
+        string id = LocalDataManager.ID.ToString(), account = LocalDataManager.PlayerAccount;
+        PlayerPrefs.SetString("PlayerAccountList", "");
+        LocalDataManager.AddAccount("1" + id, "other", "");
+        LocalDataManager.AddAccount(id, account, "");
+        Assert.Equal(new[] { "1" + id + ",other,", id + "," + account + "," }, LocalDataManager.GetAccountList());
     }
 
     [Fact]
@@ -176,6 +182,19 @@ public class AccountTests : IDisposable
         Assert.Equal("", setUp());
         PlayerPrefs.SetString("NoticeMd5", "the md5 of an older text");
         Assert.StartsWith("欢迎回来！", setUp());
+        // A notice that fails to download keeps the old version, so the next start fetches it again.
+        PlayerPrefs.SetString("NoticeVersion", "old");
+        LanguageManager.currLanguage = SystemLanguage.English;
+        try
+        {
+            notices.NoticeSetUp();
+            Until(() => !Host.AwaitsWWW);
+        }
+        finally
+        {
+            LanguageManager.currLanguage = SystemLanguage.Chinese;
+        }
+        Assert.Equal("old", PlayerPrefs.GetString("NoticeVersion", ""));
     }
 
     [Theory]

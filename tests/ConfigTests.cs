@@ -15,7 +15,7 @@ public class ConfigTests
     public void Tables_ParseRowsByTheirKeys()
     {
         RoleConfig.Parse(Root("<Config><r Id=\"101\" Name=\"a\" DefaultBombNum=\"1\" MaxBombNum=\"3\" DefaultBombRange=\"2\" DefaultMoveSpeed=\"4\" Char=\"c\" Part=\"p\" Icon=\"101\" Scale=\"1.5\"/></Config>"));
-        GameConfig.Parse(Root("<Config><r Name=\"NoticeLevel\" Key=\"1\"/></Config>"));
+        GameConfig.Parse(Root("<Config><r Name=\"NoticeLevel\" Config=\"1\"/></Config>"));
         Assert.Equal(1.5f, RoleConfig.Get(101).Scale);
         Assert.Equal(3, RoleConfig.Get(101).MaxBombNum);
         Assert.Null(RoleConfig.Get(102));

@@ -50,13 +50,8 @@ public class LoginScreenTests
         Assert.False(NetManager.instance.isConnected);
     }
 
-    // Every 50th frame MainEntry only collects garbage, so the press must fall on another frame.
     static void Press(KeyCode key)
     {
-        if ((Time.frameCount + 1) % 50 == 0)
-        {
-            TestWorld.Frames(1);
-        }
         Host.SetKey(key, true);
         TestWorld.Frames(1);
         Host.SetKey(key, false);
@@ -68,6 +63,8 @@ public class LoginScreenTests
     {
         TestWorld.StartGame();
         TestWorld.Frames(130, 0.02f);
+        // The first press falls on a 50th frame, on which MainEntry also collects garbage.
+        TestWorld.Frames(49 - Time.frameCount % 50);
         Press(KeyCode.Escape);
         Assert.Equal("再按一次退出游戏", Toast());
         Assert.False(Host.QuitRequested);

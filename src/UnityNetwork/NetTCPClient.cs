@@ -126,6 +126,7 @@ namespace UnityNetwork
             catch (Exception e)
             {
                 Debuger.LogWarning("连接失败: " + e.Message);
+                _socket.Close();
                 return;
             }
             curNetPool.CleanAll();
@@ -339,7 +340,7 @@ namespace UnityNetwork
                 _isConnected = false;
 
                 //需要重新登录
-                if (_socket != null && _socket.Connected)
+                if (_socket != null)
                     _socket.Close();
                 _socket = null;
 

@@ -208,7 +208,7 @@ namespace usercmd
             set { _Realposz = value; }
         }
         private ulong _ownerid = default(ulong);
-        [DefaultValue(default(float))]
+        [DefaultValue(default(ulong))]
         [ProtoMember(5, IsRequired = false, Name = @"ownerid", DataFormat = DataFormat.TwosComplement)]
         public ulong ownerid
         {
