@@ -69,6 +69,7 @@ public class BladeSwoochShort : MonoBehaviour
 
     void Update()
     {
+        m_currTime += Time.deltaTime;
     }
 
 

@@ -178,6 +178,7 @@ public class BombMgr : Singleton<BombMgr>
                 {
                     _ListExplodes[i].Dispose();
                     _ListExplodes.RemoveAt(i);
+                    i--;
                 }
             }
         }

@@ -65,6 +65,7 @@ public class CountryAndCityItem
                 float length = countrySpr.width + cityLabel.width;
                 startPos = midPos - Vector3.right * length * 0.5f;
                 countrySpr.transform.localPosition = startPos + Vector3.right * ((float)countrySpr.width * 0.5f);
+                cityLabel.transform.localPosition = startPos + Vector3.right * offset;
             }
             else
             {

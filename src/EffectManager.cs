@@ -23,6 +23,7 @@ public class EffectManager : Singleton<EffectManager> {
                 else {
                     _EffectList[i].Dispose();
                     _EffectList.RemoveAt(i);
+                    i--;
                 }
             }
         }

@@ -266,7 +266,7 @@ public class EffectMgr
             if (tag == null)
                 return baseObj;
 
-            if (tarPos.x != 0)
+            if (tarPos.x != 0 || obj == null)
             {
                 GameObject baseObj1 = (GameObject)GameObject.Instantiate(LoaderEffect.Instance.m_baseGfxMap[strName]);
                 baseObj1.transform.position = tarPos;
@@ -372,6 +372,7 @@ public class EffectMgr
                 GameObject create = (GameObject)GameObject.Instantiate(LoaderEffect.Instance.m_baseGfxMap[strName]);
                 vision = create.GetComponent<VisionBlur>();
                 vision.m_baseTrans = obj.transform;
+                return true;
             }
 
         }
@@ -452,7 +453,8 @@ public class EffectMgr
 
                     Transform trans = GetPart(tag.m_DummyArray[i], obj.transform);
 
-                    DetachPart(cloneName, trans);
+                    if (trans != null)
+                        DetachPart(cloneName, trans);
                 }
             }
 
@@ -473,6 +475,7 @@ public class EffectMgr
             if (mydelegate.m_bDead)
             {
                 m_EffectDelegateList.Remove(mydelegate);
+                i--;
             }
             else
             {

@@ -8,7 +8,7 @@ public class NamebarTool : MonoBehaviour {
         GameObject go = Object.Instantiate(Resources.Load("UI/NameBar") as GameObject);
         go.GetComponent<NamebarTool>().label.text = name;
         go.transform.parent = player;
-        go.transform.localPosition = Vector3.zero;
+        go.transform.localPosition = Vector3.up * upnumber;
         return go;
     }
 

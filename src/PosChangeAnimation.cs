@@ -24,7 +24,7 @@ public class PosChangeAnimation : MonoBehaviour {
         {
             _ratio = 1;
         }
-        else if (value >= 0.5f)
+        else if (value >= m_flTopY)
         {
             _ratio = -1;
         }

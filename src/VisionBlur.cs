@@ -39,7 +39,7 @@ internal class VisonBlurStruct
         else
         {
             float tick = m_fCurrTime / m_fLiveTime;
-            Color color = Color.Lerp(m_startColor, m_endColor, tick);
+            Color color = Color.Lerp(m_endColor, m_startColor, tick);
             if (m_baseObj != null)
             {
                 m_baseObj.GetComponent<Renderer>().material.color = color;
@@ -137,6 +137,7 @@ public class VisionBlur : MonoBehaviour
             if (m_VisonBlurList[i].m_bDead)
             {
                 m_VisonBlurList.Remove(m_VisonBlurList[i]);
+                i--;
             }
             else
             {

@@ -83,9 +83,14 @@ public class AccountTests : IDisposable
         OpenProfile();
         Assert.Equal("0", TestWorld.Text("Label_Kill"));
         Assert.Equal(LocalDataManager.CarrerId.ToString(), Icon("Texture_ProfileImages"));
+        UILabel kill = GameObject.Find("Label_Kill").GetComponent<UILabel>();
         TestWorld.Click("Button_GameRecord");
         Until(() => Singleton<UserInfoModel>.Instance.m_matchList != null);
         Assert.Null(GameObject.Find("GameObj_UserInfoView"));
+        // The hidden personal view no longer follows the detail info.
+        Singleton<UserInfoModel>.Instance.m_retDetailInfo.KillNum = 5;
+        EventDispatcher.Instance.DispatchEvent(new UserDateEvent(UserDateEvent.USER_DETAIL_INFO_CHANGE));
+        Assert.Equal("0", kill.text);
         Assert.Equal(0, GameObject.Find("Grid_RankList").transform.childCount);
         TestWorld.Click("Button_PersonalData");
         Assert.Null(GameObject.Find("GameObj_MatchRankView"));
