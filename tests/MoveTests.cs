@@ -127,7 +127,7 @@ public class MoveTests
         Singleton<FrameMsgProcess>.Instance.AddFrameMsg(sync);
         Assert.Equal(new Vector3(4.05f, 0, -4), Singleton<SceneManager>.Instance.FindFighterByID(8).BHTreeData.m_vectSvrTargetPos);
         Assert.Equal(new Vector3(-4, 0, 3), hero.BHTreeData.m_vectSvrTargetPos);
-        TestWorld.Frames(2);   // (MainEntry skips each 50th frame)
+        TestWorld.Frames(1);
         Assert.Equal(new Vector3(-4, 0, 2), hero.BHTreeData.m_vectSvrTargetPos);
     }
 
