@@ -1,4 +1,4 @@
-// Step 5: the account, profile, avatar picker, notice and version check over HTTP, against the server
+// The account, profile, avatar picker, notice and version check over HTTP, against the server
 // stand-in started in this process (stopped again after each test).
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Step 6 (issue 7): from the game server's login reply into the battle on the shipped map 1, the
+// From the game server's login reply into the battle on the shipped map 1, the
 // other players coming and going, the ranking list, the lost link, and the map and avatar rules under them.
 using System.Collections.Generic;
 using System.Net.Sockets;

@@ -1,4 +1,4 @@
-// Step 8 (issue 9): bombs and their explosions, crates broken and their props, deaths, the dead panel
+// Bombs and their explosions, crates broken and their props, deaths, the dead panel
 // and relife on map 1, as the game server's messages reach BallCmdModel; and the buffering while the map loads.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Step 4: the program starts as the player starts it and shows the login screen (no server running).
+// The program starts as the player starts it and shows the login screen (no server running).
 using System.IO;
 using UnityEngine;
 using Xunit;

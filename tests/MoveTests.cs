@@ -1,4 +1,4 @@
-// Step 7 (issue 8): moving in the battle on map 1: the keys' requests, the server's moves through the
+// Moving in the battle on map 1: the keys' requests, the server's moves through the
 // behaviour tree, a tick's batch of messages, the debug switch to client moves with collision, the
 // debug speed buttons and the stick's direction snapping.
 using System.IO;

@@ -1,4 +1,4 @@
-// The network layer (issue 4): frames over loopback TCP, the pool across threads, the game and team
+// The network layer: frames over loopback TCP, the pool across threads, the game and team
 // message tables through NetworkUpdater, and HttpClient against a loopback HTTP listener.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Step 9 (issue 10): the room's end and its board, back to login and into a second battle that starts
+// The room's end and its board, back to login and into a second battle that starts
 // clean, the battle clock, and the scrolling notice from the team server (its text over HTTP from the
 // server stand-in in this process).
 using System;
