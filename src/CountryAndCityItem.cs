@@ -18,7 +18,7 @@ public class CountryAndCityItem
     {
         float length =  country.width + city.width;
         countrySpr = country;
-        startPos = countrySpr.transform.localPosition - Vector3.right * ((float)country.width * 0.5f);
+        startPos = countrySpr.transform.localPosition - Vector3.right * (country.width * 0.5f);
         cityLabel = city;
         cityPos = cityLabel.transform.localPosition;
         midPos = startPos + Vector3.right * length * 0.5f;
@@ -64,12 +64,12 @@ public class CountryAndCityItem
             {
                 float length = countrySpr.width + cityLabel.width;
                 startPos = midPos - Vector3.right * length * 0.5f;
-                countrySpr.transform.localPosition = startPos + Vector3.right * ((float)countrySpr.width * 0.5f);
+                countrySpr.transform.localPosition = startPos + Vector3.right * (countrySpr.width * 0.5f);
                 cityLabel.transform.localPosition = startPos + Vector3.right * offset;
             }
             else
             {
-                cityLabel.transform.localPosition = midPos - Vector3.right * ((float)cityLabel.width * 0.5f);
+                cityLabel.transform.localPosition = midPos - Vector3.right * (cityLabel.width * 0.5f);
             }
         }
     }
