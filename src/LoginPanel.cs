@@ -160,7 +160,7 @@ public class LoginPanel : Pop_LoginPanel
         }
 
         NetworkUpdater.LoginServer = _cfgSvrDict[(int)_svrPopList.data].login;
-        this._svrPopList.onChange.Add(new EventDelegate(new EventDelegate.Callback(ChangeServer)));
+        this._svrPopList.onChange.Add(new EventDelegate(ChangeServer));
     }
 
     private void ChangeServer()
