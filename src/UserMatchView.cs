@@ -45,18 +45,18 @@ public class UserMatchView : Pop_UserInfoPanel
         // Old rows are removed before the null check, so a null or empty reply leaves the grid
         // empty instead of showing the previous list.
         ClearAllRankItem();
-        usercmd.RetMatchList char_matchLst = Singleton<UserInfoModel>.Instance.m_matchList;
-        if (char_matchLst == null || char_matchLst.Datas == null)
+        usercmd.RetMatchList matchLst = Singleton<UserInfoModel>.Instance.m_matchList;
+        if (matchLst == null || matchLst.Datas == null)
         {
             return;
         }
         _lstRecordRankItem = new List<RecordRankItem>();
-        for (int i = 0; i < char_matchLst.Datas.Count; i++)
+        for (int i = 0; i < matchLst.Datas.Count; i++)
         {
             RecordRankItem rankItem = new RecordRankItem();
             GameObject go = NGUITools.AddChild(Grid_RankList.gameObject, this.UI_RecordRankItem);
             rankItem.setObj(go);
-            rankItem.SetData(char_matchLst.Datas[i]);
+            rankItem.SetData(matchLst.Datas[i]);
             _lstRecordRankItem.Add(rankItem);
         }
         // The grid is repositioned once, after every row has been added, instead of once for each
