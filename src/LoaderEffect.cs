@@ -86,13 +86,11 @@ public class LoaderEffect : LoaderBase
             EffectDataHolder skillInfo = (EffectDataHolder)assetTask.m_www.assetBundle.mainAsset;
             for (int i = 0; i < skillInfo.content.Count; i++)
             {
-                GameObject obj1 = skillInfo.content[i];
-                GameObject obj2 = obj1;
+                GameObject gfx = skillInfo.content[i];
                 // m_baseGfxMap.Add throws if two effects share a name, whether in one bundle or
                 // across bundles.
-                obj2.name = obj1.name;
                 //这里不能UnloadUnusedAssets()
-                m_baseGfxMap.Add(obj2.name, obj2);
+                m_baseGfxMap.Add(gfx.name, gfx);
             }
         }
     }
