@@ -20,7 +20,7 @@ public class LoaderBase {
     //记录加载的数量
     public Dictionary<string, AssetTask> m_dicLoadingAsset = new Dictionary<string, AssetTask>();
     /// <summary>
-    /// Entries in m_dicLoadingAsset are removed only by UnLoad with b true, so a finished name sits
+    /// Entries in m_dicLoadingAsset are removed only by UnLoad with unloadAll true, so a finished name sits
     /// in both dictionaries.
     /// </summary>
     public Dictionary<string, AssetTask> m_dicDoneTask = new Dictionary<string, AssetTask>();
@@ -131,23 +131,23 @@ public class LoaderBase {
 	}
 
 	/// <summary>
-	/// With b true, the bundle and its loaded objects go and the name leaves both dictionaries, so
+	/// With unloadAll true, the bundle and its loaded objects go and the name leaves both dictionaries, so
 	/// it can be downloaded again. With false, only the bundle is released and the entry stays, so the
 	/// name is never downloaded again.
 	/// </summary>
-	public virtual void UnLoad(string str, bool b)
+	public virtual void UnLoad(string str, bool unloadAll)
 	{
 		if(m_dicDoneTask.ContainsKey(str) )
 		{
-			if(b)
+			if(unloadAll)
 			{
-				m_dicDoneTask[str].m_www.assetBundle.Unload(b);
+				m_dicDoneTask[str].m_www.assetBundle.Unload(unloadAll);
 				m_dicDoneTask[str] = null;
 				m_dicDoneTask.Remove(str);
 				m_dicLoadingAsset.Remove(str);
 			}
 			else
-				m_dicDoneTask[str].m_www.assetBundle.Unload(b);
+				m_dicDoneTask[str].m_www.assetBundle.Unload(unloadAll);
 		}
 	}
 	
