@@ -65,7 +65,7 @@ public class LanguageManager
     /// <param name="parent"></param>
     public static void FilterUILable(Transform parent)
     {
-        UILabel[] lableArr = (UILabel[])parent.GetComponentsInChildren<UILabel>(true);
+        UILabel[] lableArr = parent.GetComponentsInChildren<UILabel>(true);
         foreach (var item in lableArr)
         {
             if (item != null)
