@@ -238,13 +238,13 @@ public class AvatarManager
 
         // The keys are copied first because the loop removes dead avatars from the dictionary
         // while walking it.
-        List<string> removeList = new List<string>(_avatarDic.Keys);
-        for(int idx = 0; idx < removeList.Count; idx ++)
+        List<string> keys = new List<string>(_avatarDic.Keys);
+        for(int idx = 0; idx < keys.Count; idx ++)
         {
-            _avatarDic[removeList[idx]].Update();
-            if(_avatarDic[removeList[idx]].State == Avatar_State.Dead)
+            _avatarDic[keys[idx]].Update();
+            if(_avatarDic[keys[idx]].State == Avatar_State.Dead)
             {
-                _avatarDic.Remove(removeList[idx]);
+                _avatarDic.Remove(keys[idx]);
                 continue;
             }
         }
