@@ -87,11 +87,11 @@ public class ResGameObjectPoolMgr : Singleton<ResGameObjectPoolMgr>
        
         if (_dictGameObj.ContainsKey(name) == true)
         {
-            List<GameObject> go = _dictGameObj[name];
-            if (go != null && go.Count > 0)
+            List<GameObject> listobj = _dictGameObj[name];
+            if (listobj != null && listobj.Count > 0)
             {
-                GameObject pobj = go[0];
-                go.RemoveAt(0);
+                GameObject pobj = listobj[0];
+                listobj.RemoveAt(0);
                 if (!_lstSetAcitiveGameObj.Contains(pobj))
                 {
                     _lstSetAcitiveGameObj.Add(pobj);
