@@ -299,7 +299,7 @@ public class ObjectUtil {
         Transform t = trans.Find(path);
         if (t == null)
         {
-            return (T)(object)null;
+            return null;
         }
         return NGUITools.AddMissingComponent<T>(t.gameObject);
     }

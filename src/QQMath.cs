@@ -56,17 +56,17 @@ public class QQMath
         miao = times - hour * 3600 - fenZhong * 60;
         if (hour > 0)
         {
-            str_time = LanguageManager.GetLanguage("1755", (int)hour, (int)fenZhong, (int)miao);
+            str_time = LanguageManager.GetLanguage("1755", hour, fenZhong, miao);
         }
         else
         {
             if (fenZhong > 0)
             {
-                str_time = LanguageManager.GetLanguage("187", (int)fenZhong, (int)miao);
+                str_time = LanguageManager.GetLanguage("187", fenZhong, miao);
             }
             else
             {
-                str_time = LanguageManager.GetLanguage("147", (int)miao);
+                str_time = LanguageManager.GetLanguage("147", miao);
             }
         }
         return str_time;
