@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Xml;
 
@@ -48,7 +47,7 @@ public class SceneGridCfgMgr : Singleton<SceneGridCfgMgr>
         }
         if (!_isLoadAsynList)
         {
-            LoaderXml.Instance.AddTask(mapID.ToString(), XMLLoaderType.UNIT, new Action<string, XmlDocument>(this.OnLoadedXml));
+            LoaderXml.Instance.AddTask(mapID.ToString(), XMLLoaderType.UNIT, OnLoadedXml);
             _isLoadAsynList = true;
         }
         return false;
