@@ -22,7 +22,7 @@ public class BHTreeDeadSeletor : BHTreeSelectorBase {
     public override void OnBegin()
     {
         base.OnBegin();
-        _fighter.PlayAction("3");
+        _fighter.PlayAction(ActionState.FAIL);
 
         if (_fighter is Hero)
         {

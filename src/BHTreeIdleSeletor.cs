@@ -25,7 +25,7 @@ public class BHTreeIdleSeletor : BHTreeSelectorBase {
 
     public override void OnBegin()
     {
-        _fighter.PlayAction("1");
+        _fighter.PlayAction(ActionState.IDLE);
         base.OnBegin();
     }
 }

@@ -23,7 +23,7 @@ public class BHTreeMoveSequence : BHTreeSquenceBase {
     public override void OnBegin()
     {
         base.OnBegin();
-        _fighter.PlayAction("2");
+        _fighter.PlayAction(ActionState.RUN);
 
         _lastMoveDir = Vector3.zero;
         if (MainEntry.MoveByServer)
