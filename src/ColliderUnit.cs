@@ -37,7 +37,7 @@ public class ColliderUnit : Singleton<ColliderUnit>
         // refine that result.
         Vector3 realColliderVec = fighter.BHTreeData.m_vectCollisionMoveDir;
         Vector3 rtn = Vector3.zero;
-        bool flag = false;
+        bool isCollider = false;
 
         foreach (int index in nodeIndexs)
         {
@@ -47,17 +47,17 @@ public class ColliderUnit : Singleton<ColliderUnit>
             if (!rtn.Equals(Vector3.one))
             {
                 realColliderVec = rtn;
-                if (!flag)
+                if (!isCollider)
                 {
-                    flag = true;
+                    isCollider = true;
                 }
             }
         }
 
-        if (flag)
+        if (isCollider)
         {
             // A zero direction stays zero when normalized, so a full stop survives.
-            ColliderInterface.Instance.SetCollider(fighter, flag, realColliderVec.normalized);
+            ColliderInterface.Instance.SetCollider(fighter, isCollider, realColliderVec.normalized);
         }
         else
         {
@@ -66,7 +66,7 @@ public class ColliderUnit : Singleton<ColliderUnit>
                 ColliderInterface.Instance.SetCollider(fighter, false, Vector3.zero);
             }
         }
-        return flag;
+        return isCollider;
     }
 
 
