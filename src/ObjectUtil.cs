@@ -163,10 +163,10 @@ public class ObjectUtil {
             int count = myTransform.childCount;
             if (count > 0)
             {
-                for (int num = 0; num < count; num++)
+                for (int i = 0; i < count; i++)
                 {
-                    myTransform.GetChild(num).gameObject.isStatic = true;
-                    Debuger.Log("----------创建static--------------" + myTransform.GetChild(num).gameObject);
+                    myTransform.GetChild(i).gameObject.isStatic = true;
+                    Debuger.Log("----------创建static--------------" + myTransform.GetChild(i).gameObject);
                 }
             }
         }
@@ -258,14 +258,14 @@ public class ObjectUtil {
         {
             return null;
         }
-        int num = 0;
-        Transform c = t.Find(proStr + num.ToString());
+        int index = 0;
+        Transform c = t.Find(proStr + index.ToString());
         List<T> list = new List<T>();
         while (c != null)
         {
             list.Add(c.GetComponent<T>());
-            ++num;
-            c = t.Find(proStr + num);
+            ++index;
+            c = t.Find(proStr + index);
         }
         return list;
     }
