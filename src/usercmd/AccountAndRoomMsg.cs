@@ -1,5 +1,6 @@
-// The usercmd messages that the client code names but no file defined, and the bodies of the ids
-// that carry no named class, in the protobuf-net style of UserCmd.cs.
+// The login server's account replies (login, detail info, match list) and the game server's room
+// messages (relife, deaths, bombs, props, scene objects, moves, room end, frame batches), with the
+// heartbeat and the team server login, in the protobuf-net style of UserCmd.cs.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
