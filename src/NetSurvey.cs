@@ -29,11 +29,8 @@ public class NetSurveyItem
 
     public string   OnGetDataStream()
     {
-        string stream = string.Empty;
         // Example: message 12 received 3 times for 480 bytes gives "12_3_480".
-        stream = m_msgIndex.ToString() + "_" + m_nCount.ToString()+"_"+m_nLen.ToString();
-
-        return stream;
+        return m_msgIndex.ToString() + "_" + m_nCount.ToString()+"_"+m_nLen.ToString();
     }
 }
 
