@@ -22,7 +22,7 @@ public class BattleDataModel : Singleton<BattleDataModel>
     public uint GetLastTime()
     {
         var pass = (uint)(Time.realtimeSinceStartup - SrcRoomTime);
-        return (uint) (RoomTime <= pass ? 0 : (RoomTime - pass));
+        return RoomTime <= pass ? 0 : (RoomTime - pass);
     }
 
     public DeathBox m_msgDeath { get; private set; }
