@@ -80,9 +80,9 @@ public class BallCmdModel : Singleton<BallCmdModel>
                 m_ListBomb.Clear();
                 m_ListBomb.AddRange(result.Bombs);
                 StringBuilder msg = new StringBuilder();
-                foreach (var monste in m_ListBomb)
+                foreach (var bomb in m_ListBomb)
                 {
-                    msg.Append(monste.id.ToString());
+                    msg.Append(bomb.id.ToString());
                     msg.Append("|");
                 }
             }
@@ -262,13 +262,13 @@ public class BallCmdModel : Singleton<BallCmdModel>
     }
     #endregion
     #region NPC
-    bool IsContains(List<MsgSceneObj> bombs, uint id)
+    bool IsContains(List<MsgSceneObj> objs, uint id)
     {
-        if (bombs == null)
+        if (objs == null)
             return false;
-        for (int i = 0; i < bombs.Count; i++)
+        for (int i = 0; i < objs.Count; i++)
         {
-            if (bombs[i].id == id)
+            if (objs[i].id == id)
                 return true;
         }
         return false;
@@ -321,14 +321,14 @@ public class BallCmdModel : Singleton<BallCmdModel>
     }
     #endregion
     #region Props
-    MsgSceneItem IsContains(List<MsgSceneItem> bombs, uint id)
+    MsgSceneItem IsContains(List<MsgSceneItem> items, uint id)
     {
-        if (bombs == null)
+        if (items == null)
             return null;
-        for (int i = 0; i < bombs.Count; i++)
+        for (int i = 0; i < items.Count; i++)
         {
-            if (bombs[i].id == id)
-                return bombs[i];
+            if (items[i].id == id)
+                return items[i];
         }
         return null;
     }
