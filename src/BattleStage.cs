@@ -59,7 +59,7 @@ public class BattleStage : GameStage
         if (lightObj != null)
         {
             Light light = lightObj.GetComponent<Light>();
-            light.cullingMask = (1 << 8);
+            light.cullingMask = (1 << Const.Layer_Unit);
         }
     }
 

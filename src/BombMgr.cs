@@ -134,7 +134,7 @@ public class BombMgr : Singleton<BombMgr>
             }
 
             Vector3 pos = bomb.Position;
-            CreateExplode(pos, (int)BombExp.radius, config, 0.05f, 13);
+            CreateExplode(pos, (int)BombExp.radius, config, 0.05f, (uint)DirectionStepLength.EN_Direction_Center);
             bomb.Dispose();
             _DicBombs.Remove(BombExp.Id);
         }

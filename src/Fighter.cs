@@ -111,7 +111,7 @@ public class Fighter : UnitBase
         {
             ObjectUtil.SetParent(_resModel, _parent);
             //设置为地图层
-            _resModel.layer = 8;
+            _resModel.layer = Const.Layer_Unit;
             _resModel.name = _Info._msgPlay.name;
             this.Position = pos;
             //设置相机位置

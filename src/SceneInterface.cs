@@ -27,15 +27,15 @@ public class SceneInterface : Singleton<SceneInterface>
     /// <returns></returns>
     public float MoveWayToAngle(uint way)
     {
-        if (way == 2)
+        if (way == (uint)DirectionStepLength.EN_Direction_RIght)
         {
             return 90.0f;
         }
-        if(way == 4)
+        if(way == (uint)DirectionStepLength.EN_Direction_Down)
         {
             return 180.0f;
         }
-        if(way == 1)
+        if(way == (uint)DirectionStepLength.EN_Direction_Left)
         {
             return -90.0f;
         }

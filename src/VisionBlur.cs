@@ -21,7 +21,7 @@ internal class VisonBlurStruct
         m_startColor = startColor;
         m_endColor = endColor;
         m_fCurrTime = m_fLiveTime;
-        CreateSelf(tarPos, 8, parentTrans);
+        CreateSelf(tarPos, Const.Layer_Unit, parentTrans);
 
     }
     public void Update()
