@@ -54,7 +54,7 @@ public class BattleStage : GameStage
 
     void SetLightLayer()
     {
-        GameObject lightObj = GameObject.Find("RealLight");
+        GameObject lightObj = GameObject.Find(Const.Real_Light);
         //设置灯光层
         if (lightObj != null)
         {
