@@ -26,8 +26,8 @@ public class Prop : UnitBase
 
 	public void SetInfo(usercmd.MsgSceneItem obj)
 	{
-		m_cellX = (int)obj.cellx;
-		m_cellZ = (int)obj.cellz;
+		m_cellX = obj.cellx;
+		m_cellZ = obj.cellz;
 		_Info = new PropInfo();
 		_Info._msgObj = obj;
 		_Info._propConfig = ConfigManager.Instance.GetPropConfig((int)_Info._msgObj.templateid);

@@ -255,7 +255,7 @@ public class SceneInterface : Singleton<SceneInterface>
 
     public void KillNpc(uint id)
     {
-        Npc npc = GetNpc((ulong)id);
+        Npc npc = GetNpc(id);
         if (npc == null)
         {
             Debug.Log("----------------------客服端无此物件----------------" + id);
