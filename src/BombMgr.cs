@@ -45,8 +45,7 @@ public class BombMgr : Singleton<BombMgr>
         if (_DicBombs.ContainsKey(temp.Id))
         {
             Bomb bomb = _DicBombs[temp.Id];
-            uint isIdle = temp.X == 0 && temp.Z == 0 ? (uint)Bomb.BombState.Idle : (uint)Bomb.BombState.Moving;
-            bomb.m_BombState = (Bomb.BombState)isIdle;
+            bomb.m_BombState = temp.X == 0 && temp.Z == 0 ? Bomb.BombState.Idle : Bomb.BombState.Moving;
             _DicBombs[temp.Id].m_vTargetPos = new Vector3(temp.nextposx / 100f, 0, temp.nextposz / 100f);
         }
     }
@@ -212,8 +211,7 @@ public class BombMgr : Singleton<BombMgr>
         _lstFloat.Sort();
         if (_lstFloat.Count > 0 && _dicBomb.ContainsKey(_lstFloat[0]))
         {
-            Bomb bomb = _dicBomb[_lstFloat[0]];
-            return bomb;
+            return _dicBomb[_lstFloat[0]];
         }
         return null;
 
