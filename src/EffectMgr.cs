@@ -109,8 +109,6 @@ public class EffectMgr
         effectXMLInfoDic = new Dictionary<string, List<EffectXMLInfo>>();
         if (xmlNode != null)
         {
-            EffectXMLInfo effectXMLInfo = null;
-
             XmlNodeList xmlNodeList = xmlNode.ChildNodes;
             if (xmlNodeList != null && xmlNodeList.Count > 0)
             {
@@ -268,10 +266,8 @@ public class EffectMgr
 
             if (tarPos.x != 0 || obj == null)
             {
-                GameObject baseObj1 = (GameObject)GameObject.Instantiate(LoaderEffect.Instance.m_baseGfxMap[strName]);
-                baseObj1.transform.position = tarPos;
-
-                baseObj = baseObj1;
+                baseObj = (GameObject)GameObject.Instantiate(LoaderEffect.Instance.m_baseGfxMap[strName]);
+                baseObj.transform.position = tarPos;
             }
             else
             {
@@ -282,22 +278,19 @@ public class EffectMgr
                     {
                         hasDummy = true;
 
-                        GameObject baseObj2 = (GameObject)GameObject.Instantiate(LoaderEffect.Instance.m_baseGfxMap[strName]);
+                        baseObj = (GameObject)GameObject.Instantiate(LoaderEffect.Instance.m_baseGfxMap[strName]);
 
-                        AttachPart(tag.m_DummyArray[i], baseObj2, obj.transform);
-
-                        baseObj = baseObj2;
+                        AttachPart(tag.m_DummyArray[i], baseObj, obj.transform);
                     }
                 }
 
                 if (!hasDummy)
                 {
-                    GameObject baseObj3 = (GameObject)GameObject.Instantiate(LoaderEffect.Instance.m_baseGfxMap[strName]);
-                    baseObj3.transform.parent = obj.transform;
-                    baseObj3.transform.localPosition = Vector3.zero;
-                    baseObj3.transform.localRotation = Quaternion.identity;
-                    baseObj3.transform.localScale = new Vector3(1, 1, 1);
-                    baseObj = baseObj3;
+                    baseObj = (GameObject)GameObject.Instantiate(LoaderEffect.Instance.m_baseGfxMap[strName]);
+                    baseObj.transform.parent = obj.transform;
+                    baseObj.transform.localPosition = Vector3.zero;
+                    baseObj.transform.localRotation = Quaternion.identity;
+                    baseObj.transform.localScale = new Vector3(1, 1, 1);
                 }
             }
         }
@@ -363,10 +356,9 @@ public class EffectMgr
         if (tag == null)
             return false;
 
-        GameObject baseObj = LoaderEffect.Instance.m_baseGfxMap[strName];
-        if (baseObj != null)
+        if (gfxBaseObj != null)
         {
-            VisionBlur vision = baseObj.GetComponent<VisionBlur>();
+            VisionBlur vision = gfxBaseObj.GetComponent<VisionBlur>();
             if (vision != null)
             {
                 GameObject create = (GameObject)GameObject.Instantiate(LoaderEffect.Instance.m_baseGfxMap[strName]);
@@ -534,8 +526,7 @@ public class EffectMgr
         GameObject gfxBaseObj = LoaderEffect.Instance.GetBaseGfx(strName);
         if (gfxBaseObj != null)
         {
-            GameObject baseObj3 = (GameObject)GameObject.Instantiate(gfxBaseObj);
-            return baseObj3;
+            return (GameObject)GameObject.Instantiate(gfxBaseObj);
 
         }
         return null;
@@ -566,7 +557,6 @@ public class EffectMgr
     {
         if (LoaderEffect.Instance.m_baseGfxMap.ContainsKey(strName))
         {
-            GameObject gfxBaseObj = LoaderEffect.Instance.m_baseGfxMap[strName];
             Instance().CreateEffectDelegate(strName, null, pos);
            
         }
@@ -578,8 +568,6 @@ public class EffectMgr
     {
         if (LoaderEffect.Instance.m_baseGfxMap.ContainsKey(strName))
         {
-            GameObject gfxBaseObj = LoaderEffect.Instance.m_baseGfxMap[strName];
-
             Instance().CreateEffectDelegate(strName, obj, Vector3.zero);
            
         }
