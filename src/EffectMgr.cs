@@ -45,9 +45,9 @@ public class EffectDelegate
 
     public void Destroy()
     {
-        GameObject baseObj1 = EffectMgr.Instance().CreateEffect(m_strName, m_obj, m_tarPos);
+        GameObject effectObj = EffectMgr.Instance().CreateEffect(m_strName, m_obj, m_tarPos);
         if(m_bindList !=null)
-            m_bindList.Add(baseObj1);
+            m_bindList.Add(effectObj);
     }
 }
 
@@ -112,12 +112,12 @@ public class EffectMgr
             XmlNodeList xmlNodeList = xmlNode.ChildNodes;
             if (xmlNodeList != null && xmlNodeList.Count > 0)
             {
-                foreach (XmlElement xmlNode1 in xmlNodeList)
+                foreach (XmlElement charNode in xmlNodeList)
                 {
-                    effectXMLInfoDic.Add(xmlNode1.Name, new List<EffectXMLInfo>());
-                    foreach (XmlElement childNode in xmlNode1.ChildNodes)
+                    effectXMLInfoDic.Add(charNode.Name, new List<EffectXMLInfo>());
+                    foreach (XmlElement childNode in charNode.ChildNodes)
                     {
-                        effectXMLInfoDic[xmlNode1.Name].Add(GetEffectXMLInfo(childNode));
+                        effectXMLInfoDic[charNode.Name].Add(GetEffectXMLInfo(childNode));
                     }
                 }
             }
@@ -148,9 +148,9 @@ public class EffectMgr
             XmlNodeList xmlNodeList = xmlNode.ChildNodes;
             if (xmlNodeList != null && xmlNodeList.Count > 0)
             {
-                foreach (XmlElement xmlNode1 in xmlNodeList)
+                foreach (XmlElement effectNode in xmlNodeList)
                 {
-                    effectInfo = GetServerInfo(xmlNode1);
+                    effectInfo = GetServerInfo(effectNode);
                     EffectList.Add(effectInfo);
                 }
             }
@@ -382,11 +382,11 @@ public class EffectMgr
         }
         for (int i = 0; i < gameObj.childCount; i++)
         {
-            Transform transform1 = gameObj.GetChild(i);
-            Transform transform2 = GetPart(dummyName, transform1);
-            if (transform2 != null)
+            Transform child = gameObj.GetChild(i);
+            Transform found = GetPart(dummyName, child);
+            if (found != null)
             {
-                return transform2;
+                return found;
             }
         }
         return null;
@@ -498,8 +498,8 @@ public class EffectMgr
         {
             for (int i = 0; i < gameObj.childCount; i++)
             {
-                Transform transform1 = gameObj.GetChild(i);
-                AttachPart(dummyName, attachObj, transform1);
+                Transform child = gameObj.GetChild(i);
+                AttachPart(dummyName, attachObj, child);
             }
         }
     }
@@ -515,8 +515,8 @@ public class EffectMgr
         {
             for (int i = 0; i < gameObj.childCount; i++)
             {
-                Transform transform1 = gameObj.GetChild(i);
-                DetachPart(dummyName, transform1);
+                Transform child = gameObj.GetChild(i);
+                DetachPart(dummyName, child);
             }
         }
     }
@@ -576,17 +576,17 @@ public class EffectMgr
 
     public void OnCreateContinueBladeSwooch(GameAvatar avatar)
     {
-        GameObject baseObj1 = (GameObject)GameObject.Instantiate(Resources.Load("staticeffect/bladeswooch01"));
+        GameObject swoochObj = (GameObject)GameObject.Instantiate(Resources.Load("staticeffect/bladeswooch01"));
        
         Transform part = GetPart("dummy_weapon",avatar.AvatarObj.transform);
-        BladeSwoochShort shortblade = baseObj1.GetComponent<BladeSwoochShort>();
+        BladeSwoochShort shortblade = swoochObj.GetComponent<BladeSwoochShort>();
         shortblade.m_kFighter = avatar.AvatarFighter;
 
         if (part != null)
         {
-            baseObj1.transform.parent = part;
-            baseObj1.transform.localPosition = Vector3.zero;
-            baseObj1.transform.localEulerAngles = new Vector3(90.0f, 0.0f, 0.0f);
+            swoochObj.transform.parent = part;
+            swoochObj.transform.localPosition = Vector3.zero;
+            swoochObj.transform.localEulerAngles = new Vector3(90.0f, 0.0f, 0.0f);
         }
 
     }
