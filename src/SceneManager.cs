@@ -193,8 +193,7 @@ public class SceneManager : Singleton<SceneManager>
     {
         if (_playerDic != null && _playerDic.Count > 0)
         {
-            Dictionary<ulong, Player>.ValueCollection v = _playerDic.Values;
-            foreach (var item in v)
+            foreach (var item in _playerDic.Values)
             {
                 if (item.IsLoadFinised)
                 {
