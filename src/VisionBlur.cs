@@ -119,8 +119,8 @@ public class VisionBlur : MonoBehaviour
             if (m_currNum > 0)
             {
                 m_currNum--;
-                GameObject api = m_baseTrans.gameObject.transform.gameObject;
-                VisonBlurStruct temp = new VisonBlurStruct(m_stepTime, Color.white, new Color(0, 0, 0, 0), m_baseTrans.position, api.layer, api.transform);
+                GameObject baseObj = m_baseTrans.gameObject;
+                VisonBlurStruct temp = new VisonBlurStruct(m_stepTime, Color.white, new Color(0, 0, 0, 0), m_baseTrans.position, baseObj.layer, baseObj.transform);
                 m_VisonBlurList.Add(temp);
                 m_currTime = m_fadeOutTime;
             }
