@@ -33,7 +33,7 @@ public class AnimSeqFx : MonoBehaviour {
 
 	void OnEnable ()
 	{
-	    this.setRandomDirection();
+	    this.resetToFirstFrame();
 	}
     
 	void OnDisable ()
@@ -77,7 +77,7 @@ public class AnimSeqFx : MonoBehaviour {
         }
     }
 
-    private void setRandomDirection()
+    private void resetToFirstFrame()
     {
         m_fCurrTime = 0;
         _currX = 0;
