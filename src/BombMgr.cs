@@ -40,13 +40,13 @@ public class BombMgr : Singleton<BombMgr>
     }
 
     //更新炸弹信息
-    public void BombMove(BombMove temp)
+    public void BombMove(BombMove move)
     {
-        if (_DicBombs.ContainsKey(temp.Id))
+        if (_DicBombs.ContainsKey(move.Id))
         {
-            Bomb bomb = _DicBombs[temp.Id];
-            bomb.m_BombState = temp.X == 0 && temp.Z == 0 ? Bomb.BombState.Idle : Bomb.BombState.Moving;
-            _DicBombs[temp.Id].m_vTargetPos = new Vector3(temp.nextposx / 100f, 0, temp.nextposz / 100f);
+            Bomb bomb = _DicBombs[move.Id];
+            bomb.m_BombState = move.X == 0 && move.Z == 0 ? Bomb.BombState.Idle : Bomb.BombState.Moving;
+            _DicBombs[move.Id].m_vTargetPos = new Vector3(move.nextposx / 100f, 0, move.nextposz / 100f);
         }
     }
 
