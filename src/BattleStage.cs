@@ -54,12 +54,12 @@ public class BattleStage : GameStage
 
     void SetLightLayer()
     {
-        GameObject lightObj = GameObject.Find("RealLight");
+        GameObject lightObj = GameObject.Find(Const.Real_Light);
         //设置灯光层
         if (lightObj != null)
         {
             Light light = lightObj.GetComponent<Light>();
-            light.cullingMask = (1 << 8);
+            light.cullingMask = (1 << Const.Layer_Unit);
         }
     }
 

@@ -40,14 +40,13 @@ public class BombMgr : Singleton<BombMgr>
     }
 
     //更新炸弹信息
-    public void BombMove(BombMove temp)
+    public void BombMove(BombMove move)
     {
-        if (_DicBombs.ContainsKey(temp.Id))
+        if (_DicBombs.ContainsKey(move.Id))
         {
-            Bomb bomb = _DicBombs[temp.Id];
-            uint isIdle = temp.X == 0 && temp.Z == 0 ? (uint)Bomb.BombState.Idle : (uint)Bomb.BombState.Moving;
-            bomb.m_BombState = (Bomb.BombState)isIdle;
-            _DicBombs[temp.Id].m_vTargetPos = new Vector3(temp.nextposx / 100f, 0, temp.nextposz / 100f);
+            Bomb bomb = _DicBombs[move.Id];
+            bomb.m_BombState = move.X == 0 && move.Z == 0 ? Bomb.BombState.Idle : Bomb.BombState.Moving;
+            _DicBombs[move.Id].m_vTargetPos = new Vector3(move.nextposx / 100f, 0, move.nextposz / 100f);
         }
     }
 
@@ -134,7 +133,7 @@ public class BombMgr : Singleton<BombMgr>
             }
 
             Vector3 pos = bomb.Position;
-            CreateExplode(pos, (int)BombExp.radius, config, 0.05f, 13);
+            CreateExplode(pos, (int)BombExp.radius, config, 0.05f, (uint)DirectionStepLength.EN_Direction_Center);
             bomb.Dispose();
             _DicBombs.Remove(BombExp.Id);
         }
@@ -212,8 +211,7 @@ public class BombMgr : Singleton<BombMgr>
         _lstFloat.Sort();
         if (_lstFloat.Count > 0 && _dicBomb.ContainsKey(_lstFloat[0]))
         {
-            Bomb bomb = _dicBomb[_lstFloat[0]];
-            return bomb;
+            return _dicBomb[_lstFloat[0]];
         }
         return null;
 

@@ -45,9 +45,9 @@ public class EffectDelegate
 
     public void Destroy()
     {
-        GameObject baseObj1 = EffectMgr.Instance().CreateEffect(m_strName, m_obj, m_tarPos);
+        GameObject effectObj = EffectMgr.Instance().CreateEffect(m_strName, m_obj, m_tarPos);
         if(m_bindList !=null)
-            m_bindList.Add(baseObj1);
+            m_bindList.Add(effectObj);
     }
 }
 
@@ -109,17 +109,15 @@ public class EffectMgr
         effectXMLInfoDic = new Dictionary<string, List<EffectXMLInfo>>();
         if (xmlNode != null)
         {
-            EffectXMLInfo effectXMLInfo = null;
-
             XmlNodeList xmlNodeList = xmlNode.ChildNodes;
             if (xmlNodeList != null && xmlNodeList.Count > 0)
             {
-                foreach (XmlElement xmlNode1 in xmlNodeList)
+                foreach (XmlElement charNode in xmlNodeList)
                 {
-                    effectXMLInfoDic.Add(xmlNode1.Name, new List<EffectXMLInfo>());
-                    foreach (XmlElement childNode in xmlNode1.ChildNodes)
+                    effectXMLInfoDic.Add(charNode.Name, new List<EffectXMLInfo>());
+                    foreach (XmlElement childNode in charNode.ChildNodes)
                     {
-                        effectXMLInfoDic[xmlNode1.Name].Add(GetEffectXMLInfo(childNode));
+                        effectXMLInfoDic[charNode.Name].Add(GetEffectXMLInfo(childNode));
                     }
                 }
             }
@@ -150,9 +148,9 @@ public class EffectMgr
             XmlNodeList xmlNodeList = xmlNode.ChildNodes;
             if (xmlNodeList != null && xmlNodeList.Count > 0)
             {
-                foreach (XmlElement xmlNode1 in xmlNodeList)
+                foreach (XmlElement effectNode in xmlNodeList)
                 {
-                    effectInfo = GetServerInfo(xmlNode1);
+                    effectInfo = GetServerInfo(effectNode);
                     EffectList.Add(effectInfo);
                 }
             }
@@ -268,10 +266,8 @@ public class EffectMgr
 
             if (tarPos.x != 0 || obj == null)
             {
-                GameObject baseObj1 = (GameObject)GameObject.Instantiate(LoaderEffect.Instance.m_baseGfxMap[strName]);
-                baseObj1.transform.position = tarPos;
-
-                baseObj = baseObj1;
+                baseObj = (GameObject)GameObject.Instantiate(LoaderEffect.Instance.m_baseGfxMap[strName]);
+                baseObj.transform.position = tarPos;
             }
             else
             {
@@ -282,22 +278,19 @@ public class EffectMgr
                     {
                         hasDummy = true;
 
-                        GameObject baseObj2 = (GameObject)GameObject.Instantiate(LoaderEffect.Instance.m_baseGfxMap[strName]);
+                        baseObj = (GameObject)GameObject.Instantiate(LoaderEffect.Instance.m_baseGfxMap[strName]);
 
-                        AttachPart(tag.m_DummyArray[i], baseObj2, obj.transform);
-
-                        baseObj = baseObj2;
+                        AttachPart(tag.m_DummyArray[i], baseObj, obj.transform);
                     }
                 }
 
                 if (!hasDummy)
                 {
-                    GameObject baseObj3 = (GameObject)GameObject.Instantiate(LoaderEffect.Instance.m_baseGfxMap[strName]);
-                    baseObj3.transform.parent = obj.transform;
-                    baseObj3.transform.localPosition = Vector3.zero;
-                    baseObj3.transform.localRotation = Quaternion.identity;
-                    baseObj3.transform.localScale = new Vector3(1, 1, 1);
-                    baseObj = baseObj3;
+                    baseObj = (GameObject)GameObject.Instantiate(LoaderEffect.Instance.m_baseGfxMap[strName]);
+                    baseObj.transform.parent = obj.transform;
+                    baseObj.transform.localPosition = Vector3.zero;
+                    baseObj.transform.localRotation = Quaternion.identity;
+                    baseObj.transform.localScale = new Vector3(1, 1, 1);
                 }
             }
         }
@@ -363,10 +356,9 @@ public class EffectMgr
         if (tag == null)
             return false;
 
-        GameObject baseObj = LoaderEffect.Instance.m_baseGfxMap[strName];
-        if (baseObj != null)
+        if (gfxBaseObj != null)
         {
-            VisionBlur vision = baseObj.GetComponent<VisionBlur>();
+            VisionBlur vision = gfxBaseObj.GetComponent<VisionBlur>();
             if (vision != null)
             {
                 GameObject create = (GameObject)GameObject.Instantiate(LoaderEffect.Instance.m_baseGfxMap[strName]);
@@ -390,11 +382,11 @@ public class EffectMgr
         }
         for (int i = 0; i < gameObj.childCount; i++)
         {
-            Transform transform1 = gameObj.GetChild(i);
-            Transform transform2 = GetPart(dummyName, transform1);
-            if (transform2 != null)
+            Transform child = gameObj.GetChild(i);
+            Transform found = GetPart(dummyName, child);
+            if (found != null)
             {
-                return transform2;
+                return found;
             }
         }
         return null;
@@ -506,8 +498,8 @@ public class EffectMgr
         {
             for (int i = 0; i < gameObj.childCount; i++)
             {
-                Transform transform1 = gameObj.GetChild(i);
-                AttachPart(dummyName, attachObj, transform1);
+                Transform child = gameObj.GetChild(i);
+                AttachPart(dummyName, attachObj, child);
             }
         }
     }
@@ -523,8 +515,8 @@ public class EffectMgr
         {
             for (int i = 0; i < gameObj.childCount; i++)
             {
-                Transform transform1 = gameObj.GetChild(i);
-                DetachPart(dummyName, transform1);
+                Transform child = gameObj.GetChild(i);
+                DetachPart(dummyName, child);
             }
         }
     }
@@ -534,8 +526,7 @@ public class EffectMgr
         GameObject gfxBaseObj = LoaderEffect.Instance.GetBaseGfx(strName);
         if (gfxBaseObj != null)
         {
-            GameObject baseObj3 = (GameObject)GameObject.Instantiate(gfxBaseObj);
-            return baseObj3;
+            return (GameObject)GameObject.Instantiate(gfxBaseObj);
 
         }
         return null;
@@ -566,7 +557,6 @@ public class EffectMgr
     {
         if (LoaderEffect.Instance.m_baseGfxMap.ContainsKey(strName))
         {
-            GameObject gfxBaseObj = LoaderEffect.Instance.m_baseGfxMap[strName];
             Instance().CreateEffectDelegate(strName, null, pos);
            
         }
@@ -578,8 +568,6 @@ public class EffectMgr
     {
         if (LoaderEffect.Instance.m_baseGfxMap.ContainsKey(strName))
         {
-            GameObject gfxBaseObj = LoaderEffect.Instance.m_baseGfxMap[strName];
-
             Instance().CreateEffectDelegate(strName, obj, Vector3.zero);
            
         }
@@ -588,17 +576,17 @@ public class EffectMgr
 
     public void OnCreateContinueBladeSwooch(GameAvatar avatar)
     {
-        GameObject baseObj1 = (GameObject)GameObject.Instantiate(Resources.Load("staticeffect/bladeswooch01"));
+        GameObject swoochObj = (GameObject)GameObject.Instantiate(Resources.Load("staticeffect/bladeswooch01"));
        
         Transform part = GetPart("dummy_weapon",avatar.AvatarObj.transform);
-        BladeSwoochShort shortblade = baseObj1.GetComponent<BladeSwoochShort>();
+        BladeSwoochShort shortblade = swoochObj.GetComponent<BladeSwoochShort>();
         shortblade.m_kFighter = avatar.AvatarFighter;
 
         if (part != null)
         {
-            baseObj1.transform.parent = part;
-            baseObj1.transform.localPosition = Vector3.zero;
-            baseObj1.transform.localEulerAngles = new Vector3(90.0f, 0.0f, 0.0f);
+            swoochObj.transform.parent = part;
+            swoochObj.transform.localPosition = Vector3.zero;
+            swoochObj.transform.localEulerAngles = new Vector3(90.0f, 0.0f, 0.0f);
         }
 
     }
